@@ -76,23 +76,21 @@ namespace CYSANIX.ComputerProperties
         }
 
         /// <summary>
-        /// Halves the array: for an 8-byte input the result has 4 bytes, each XORed with the byte
-        /// at index 5 of the input.
+        /// Halves the array: an odd length is first padded with a zero byte, then each byte of the
+        /// first half is XORed with the byte at the same position in the second half.
         /// </summary>
         public static byte[] CalculatingBytes(byte[] value)
         {
-            // Concat returns a new sequence that is not assigned here, so the array length stays
-            // unchanged.
             if (value.Count() % 2 != 0)
             {
-                value.Concat(new byte[1]);
+                value = value.Concat(new byte[1]).ToArray();
             }
 
             var result = new byte[value.Count() / 2];
 
             for (int i = 0; i < result.Count(); i++)
             {
-                result[i] = (byte)(value[i] ^ value[result.Count() + 1]);
+                result[i] = (byte)(value[i] ^ value[result.Count() + i]);
             }
             return result;
         }

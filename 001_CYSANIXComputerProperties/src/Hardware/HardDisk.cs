@@ -34,10 +34,8 @@ namespace CYSANIX.ComputerProperties.Hardware
                                 property.DeviceID = prop.Value.ToString();
                             }
 
-                            if (prop.Name.Equals("Name"))
+                            if (prop.Name.Equals("Model"))
                             {
-                                // Model takes the WMI Name property, which holds the device path
-                                // rather than the product model.
                                 property.Model = prop.Value.ToString();
                             }
 

@@ -100,6 +100,8 @@ namespace CYSANIX.ComputerProperties.Software
 
     public struct RunningProcesses
     {
+        static readonly List<Mutex> heldMutexes = new List<Mutex>();
+
         /// <summary>
         /// Get running process
         /// </summary>
@@ -186,10 +188,12 @@ namespace CYSANIX.ComputerProperties.Software
         /// <returns></returns>
         public static bool BlockingRunProcces(string value)
         {
-            // Returns true only for the first caller to create the named mutex. The mutex is not
-            // stored, so it can be collected and released while the process still runs.
+            // Returns true only for the first caller to create the named mutex. The mutex is kept
+            // for the life of the process, so the collector cannot release it.
             bool createNew;
-            new Mutex(true, value, out createNew);
+            var mutex = new Mutex(true, value, out createNew);
+            lock (heldMutexes)
+                heldMutexes.Add(mutex);
             return createNew;
         }
     }
