@@ -6,7 +6,6 @@ using EVBEBEX.Protocols.BaseClasses;
 using EVBEBEX.Protocols.Arguments;
 using CYSANIX.Sockets.Arguments;
 using CYSANIX.Sockets.Value;
-using EVBEBEX.Protocols.Almaz711.Sessions;
 
 namespace EVBEBEX.Protocols.Almaz711
 {
@@ -96,7 +95,7 @@ namespace EVBEBEX.Protocols.Almaz711
                                 this.ReceivePacket++;
 
                                 // Обработка параметра.
-                                if (uptee61OBf().OneHUALgi(parameter,
+                                if (GetPacketQueue().OneHUALgi(parameter,
                                     this.FilterTimeout,
                                     this.FilterOnlyMain))
                                 {
@@ -115,11 +114,10 @@ namespace EVBEBEX.Protocols.Almaz711
                         // Подтверждаем прием, если пакет этого требует.
                         if (request.Echo)
                         {
-                            // The echo reply is the received raw packet followed by the decimal
-                            // text of 0x16, so the characters "22" are appended, not a single byte
-                            // 0x16. The reply is sent only after every parameter in the packet has
-                            // been processed.
-                            Byte[] data = Encoding.ASCII.GetBytes(request.RawValue + (0x16).ToString());
+                            // The echo reply is the received raw packet followed by the byte 0x16.
+                            // The reply is sent only after every parameter in the packet has been
+                            // processed.
+                            Byte[] data = Encoding.ASCII.GetBytes(request.RawValue + (char)0x16);
 
                             // Отправка ответа клиенту.
                             Send(e.ClientID, data);

@@ -697,7 +697,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 	protected internal virtual void SocketServer_ServerErrors(object sender, ErrorServerArgs e)
 	{
 		ServerErrorType type = e.Type;
-		CallErrorMessage(new DataErrorArgs(type.ToString() + Resources.StringTable.nbUY7UHlEm(1154) + e.Message));
+		CallErrorMessage(new DataErrorArgs(type.ToString() + Resources.StringTable.GetString(1154) + e.Message));
 		// Only these two error kinds also report ServerStatus.Error. Unlike the other
 		// notifications, that status is raised synchronously on the calling thread.
 		if (type == ServerErrorType.Colletion || type == ServerErrorType.ClientCount)

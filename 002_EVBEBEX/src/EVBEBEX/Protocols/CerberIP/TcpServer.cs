@@ -58,11 +58,11 @@ namespace EVBEBEX.Protocols.CerberIP
                     string str = strPackets[i];
                     // Packets of any other kind are ignored without an error.
                     PacketKind packetKind = ProtocolParser.ClassifyPacket(str);
-                    if (packetKind == PacketKind.Disconnect)
+                    if (packetKind == PacketKind.CommandMainAnswer)
                     {
                         this.SessionsManager.abT4FZ6Qg0(e.ClientID);
                     }
-                    else if (packetKind == PacketKind.Main)
+                    else if (packetKind == PacketKind.CommandGetZone)
                     {
                         ItemMainPacket itemMainPacket = (ItemMainPacket)ProtocolParser.ParseItemMainPacket(str, this.NumberIsHEX);
                         // A main packet that fails to parse is skipped with no acknowledgement and
@@ -89,7 +89,7 @@ namespace EVBEBEX.Protocols.CerberIP
                         // A packet the filter reports as a repeat within FilterTimeout goes to
                         // CallReceiveDataDouble instead of CallReceiveData; the receive counter
                         // above counts both.
-                        if (uptee61OBf().OneHUALgi(itemMainPacket, this.FilterTimeout, this.FilterOnlyMain))
+                        if (GetPacketQueue().OneHUALgi(itemMainPacket, this.FilterTimeout, this.FilterOnlyMain))
                         {
                             this.CallReceiveDataDouble(itemMainPacket);
                         }
@@ -98,7 +98,7 @@ namespace EVBEBEX.Protocols.CerberIP
                             this.CallReceiveData(itemMainPacket);
                         }
                     }
-                    else if (packetKind == PacketKind.Answer)
+                    else if (packetKind == PacketKind.CommandAnswer)
                     {
                         ItemAnswerPacket answerPacket = (ItemAnswerPacket)ProtocolParser.ParseItemAnswerPacket(str, this.NumberIsHEX);
                         if (answerPacket == null)
@@ -118,7 +118,7 @@ namespace EVBEBEX.Protocols.CerberIP
             {
                 // Errors are reported through CallErrorMessage rather than rethrown, so one bad
                 // message does not stop the server.
-                this.CallErrorMessage(new DataErrorArgs(ex.StackTrace, (string)global::Resources.StringTable.nbUY7UHlEm(970) + ex.Message));
+                this.CallErrorMessage(new DataErrorArgs(ex.StackTrace, (string)global::Resources.StringTable.GetString(970) + ex.Message));
             }
         }
         private void SendObject(System.IntPtr ID, string strData)
@@ -150,7 +150,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed588(Number, global::Resources.StringTable.nbUY7UHlEm(18)));
+                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed588(Number, global::Resources.StringTable.GetString(18)));
             }
         }
         public void CommandToArm(string object_number, int user)
@@ -225,7 +225,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed674(Number, global::Resources.StringTable.nbUY7UHlEm(18)));
+                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed674(Number, global::Resources.StringTable.GetString(18)));
             }
         }
         public void CommandToDisarm(string object_number, int user)

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using CYSANIX.Sockets.Arguments;
+using CYSANIX.Sockets.Value;
+
+namespace CYSANIX.Sockets.Tcp
+{
+    /// <summary>
+    /// Asynchronous TCP server: one listener and many clients, each known by an id of its own.
+    /// Events are raised on the socket threads.
+    /// </summary>
+    public class TcpServer
+    {
+        public event EventHandler<ServerStatus> ListenerStatus;
+
+        public event EventHandler<ErrorServerArgs> ServerErrors;
+
+        public event EventHandler<ClientConnectionArgs> ClientConnect;
+
+        public event EventHandler<ClientConnectionArgs> ClientDisconnect;
+
+        public event EventHandler<ReceiveServerArgs> ReceiveMessage;
+
+        readonly object sync = new object();
+
+        readonly Dictionary<IntPtr, Socket> sockets = new Dictionary<IntPtr, Socket>();
+
+        readonly List<SocketValue> connections = new List<SocketValue>();
+
+        TcpListener listener;
+
+        long lastId;
+
+        public bool IsListen
+        {
+            get
+            {
+                lock (sync)
+                    return listener != null;
+            }
+        }
+
+        public int ClientCount
+        {
+            get
+            {
+                lock (sync)
+                    return connections.Count;
+            }
+        }
+
+        /// <summary>
+        /// A copy of the connected clients, in the order they connected.
+        /// </summary>
+        public List<SocketValue> ConnectionList
+        {
+            get
+            {
+                lock (sync)
+                    return connections.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Listens on every address at port; a port that cannot be bound gives ServerErrors.
+        /// </summary>
+        public void Start(int port)
+        {
+            var started = new TcpListener(IPAddress.Any, port);
+            try
+            {
+                started.Start();
+            }
+            catch (SocketException e)
+            {
+                ServerErrors?.Invoke(this, new ErrorServerArgs(ServerErrorType.Colletion, e.Message));
+                return;
+            }
+            lock (sync)
+                listener = started;
+            ListenerStatus?.Invoke(this, ServerStatus.Listen);
+            AcceptLoop(started);
+        }
+
+        /// <summary>
+        /// Closes the listener and every client connection.
+        /// </summary>
+        public void Stop()
+        {
+            TcpListener stopped;
+            lock (sync)
+            {
+                stopped = listener;
+                listener = null;
+            }
+            stopped?.Stop();
+            foreach (var connection in ConnectionList)
+                Kick(connection.SocketID);
+            if (stopped != null)
+                ListenerStatus?.Invoke(this, ServerStatus.Stop);
+        }
+
+        /// <summary>
+        /// Sends to one client; a client that cannot be written to is disconnected.
+        /// </summary>
+        public void Send(IntPtr id, byte[] data)
+        {
+            Socket socket;
+            lock (sync)
+                sockets.TryGetValue(id, out socket);
+            if (socket == null)
+                return;
+            try
+            {
+                lock (socket)
+                    socket.Send(data);
+            }
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            {
+                Kick(id);
+            }
+        }
+
+        /// <summary>
+        /// Closes one client's connection.
+        /// </summary>
+        public void Kick(IntPtr id)
+        {
+            Socket socket;
+            lock (sync)
+            {
+                if (!sockets.TryGetValue(id, out socket))
+                    return;
+                sockets.Remove(id);
+                connections.RemoveAll(c => c.SocketID == id);
+            }
+            socket.Close();
+            ClientDisconnect?.Invoke(this, new ClientConnectionArgs(id));
+        }
+
+        async void AcceptLoop(TcpListener owner)
+        {
+            while (true)
+            {
+                Socket socket;
+                try
+                {
+                    socket = await owner.AcceptSocketAsync().ConfigureAwait(false);
+                }
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+                {
+                    // After Stop this listener is no longer the server's; otherwise it failed.
+                    lock (sync)
+                    {
+                        if (listener != owner)
+                            return;
+                        listener = null;
+                    }
+                    owner.Stop();
+                    ServerErrors?.Invoke(this, new ErrorServerArgs(ServerErrorType.Colletion, e.Message));
+                    ListenerStatus?.Invoke(this, ServerStatus.Stop);
+                    return;
+                }
+                var id = new IntPtr(Interlocked.Increment(ref lastId));
+                lock (sync)
+                {
+                    sockets.Add(id, socket);
+                    connections.Add(new SocketValue(id, ((IPEndPoint)socket.RemoteEndPoint).Address.ToString()));
+                }
+                ClientConnect?.Invoke(this, new ClientConnectionArgs(id));
+                ReceiveLoop(id, socket);
+            }
+        }
+
+        async void ReceiveLoop(IntPtr id, Socket socket)
+        {
+            var buffer = new byte[8192];
+            try
+            {
+                using (var stream = new NetworkStream(socket, false))
+                {
+                    int count;
+                    while ((count = await stream.ReadAsync(buffer, 0, buffer.Length).ConfigureAwait(false)) > 0)
+                        ReceiveMessage?.Invoke(this, new ReceiveServerArgs(id, buffer.Take(count).ToArray()));
+                }
+            }
+            catch (Exception e) when (e is System.IO.IOException || e is SocketException || e is ObjectDisposedException)
+            {
+                // A reset or a kicked socket ends the connection like a close does.
+            }
+            Kick(id);
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+
+namespace EVBEBEX.Protocols
+{
+    /// <summary>
+    /// A client's outgoing packets: they wait in order, and one at a time is in flight until the
+    /// peer acknowledges or rejects it.
+    /// </summary>
+    internal class PacketQueue
+    {
+        readonly Queue<ItemMainPacket> waiting = new Queue<ItemMainPacket>();
+
+        ItemMainPacket inFlight;
+
+        /// <summary>
+        /// Queues a packet behind the others.
+        /// </summary>
+        internal void nhYZG6lcm(ItemMainPacket packet)
+        {
+            lock (waiting)
+                waiting.Enqueue(packet);
+        }
+
+        /// <summary>
+        /// The packet sent and not yet answered, or null.
+        /// </summary>
+        internal ItemMainPacket Get()
+        {
+            lock (waiting)
+                return inFlight;
+        }
+
+        internal ItemMainPacket d0b4KwGuZV()
+        {
+            return Get();
+        }
+
+        /// <summary>
+        /// The number of packets waiting to be sent.
+        /// </summary>
+        internal int DF39Q9y7l()
+        {
+            lock (waiting)
+                return waiting.Count;
+        }
+
+        /// <summary>
+        /// Whether the next packet may go: one waits and none is in flight.
+        /// </summary>
+        internal bool pdrBAenQc()
+        {
+            lock (waiting)
+                return inFlight == null && waiting.Count > 0;
+        }
+
+        /// <summary>
+        /// Takes the next waiting packet into flight and gives it, or null when none waits.
+        /// </summary>
+        internal ItemMainPacket Peek()
+        {
+            lock (waiting)
+                return inFlight = waiting.Count > 0 ? waiting.Dequeue() : null;
+        }
+
+        internal ItemMainPacket PI72bPySU()
+        {
+            return Peek();
+        }
+
+        /// <summary>
+        /// The peer answered the packet in flight: it is done.
+        /// </summary>
+        internal void Pop()
+        {
+            lock (waiting)
+                inFlight = null;
+        }
+
+        /// <summary>
+        /// Forgets every packet.
+        /// </summary>
+        internal void eVI79GhqH()
+        {
+            lock (waiting)
+            {
+                waiting.Clear();
+                inFlight = null;
+            }
+        }
+    }
+}
