@@ -6,7 +6,7 @@ using EVBEBEX.Protocols.BaseClasses;
 namespace EvbebexExample
 {
     /// <summary>
-    /// serve almaz711=PORT kondor=PORT cerberip=PORT: starts those servers and prints every event
+    /// serve almaz711=PORT kondor=PORT cerberip=PORT surgard=PORT: starts those servers and prints every event
     /// they raise until Enter is pressed.
     /// send HOST PORT NUMBER CODE SECTION ZONE: sends one packet through the Surgard client and
     /// prints what the client reports until the receiver answers or ten seconds pass.
@@ -19,7 +19,7 @@ namespace EvbebexExample
                 return Serve(args);
             if (args.Length == 7 && args[0] == "send")
                 return Send(args);
-            Console.Error.WriteLine("usage: serve almaz711=PORT kondor=PORT cerberip=PORT");
+            Console.Error.WriteLine("usage: serve almaz711=PORT kondor=PORT cerberip=PORT surgard=PORT");
             Console.Error.WriteLine("       send HOST PORT NUMBER CODE SECTION ZONE");
             return 2;
         }
@@ -35,6 +35,7 @@ namespace EvbebexExample
                     case "almaz711": server = new EVBEBEX.Protocols.Almaz711.TcpServer(); break;
                     case "kondor": server = new EVBEBEX.Protocols.Kondor.TcpServer(); break;
                     case "cerberip": server = new EVBEBEX.Protocols.CerberIP.TcpServer(); break;
+                    case "surgard": server = new EVBEBEX.Protocols.Surgard.TcpServer(); break;
                     default: Console.Error.WriteLine("unknown server: " + pair[0]); return 2;
                 }
                 var name = pair[0];

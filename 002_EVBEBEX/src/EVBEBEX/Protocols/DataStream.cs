@@ -42,7 +42,8 @@ namespace EVBEBEX.Protocols
         /// </summary>
         Listen,
         Error,
-        Stop
+        Stop,
+        NotSpecified
     }
 
     public enum ClientStatus

@@ -36,12 +36,12 @@ namespace EVBEBEX.Protocols
         }
 
         /// <summary>
-        /// The number of packets waiting to be sent.
+        /// The number of packets not yet answered: those waiting and the one in flight.
         /// </summary>
         internal int DF39Q9y7l()
         {
             lock (waiting)
-                return waiting.Count;
+                return waiting.Count + (inFlight == null ? 0 : 1);
         }
 
         /// <summary>
