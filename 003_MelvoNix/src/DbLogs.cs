@@ -12,6 +12,11 @@ namespace MelvoNix
         /// </summary>
         public class DbLogs : MainDatabase
         {
+            public DbLogs(string folder, string file, SynchronousType synchronous, JournalMode journal, bool create)
+                : base(folder, file, synchronous, journal, create)
+            {
+            }
+
             public List<ItemLogs> GetTable(string date)
             {
                 List<ItemLogs> list = new List<ItemLogs>();
@@ -31,7 +36,8 @@ namespace MelvoNix
                         ItemLogs item = new ItemLogs
                         {
                             Index = int.Parse(reader[TableLogs.Index.ColumnName].ToString()),
-                            Date = DateTime.Parse(reader[TableLogs.Date.ColumnName].ToString() + " " + reader[TableLogs.Time.ColumnName].ToString()),
+                            // Read back in the forms ItemLogs writes, whatever the culture.
+                            Date = DateTime.ParseExact(reader[TableLogs.Date.ColumnName].ToString() + " " + reader[TableLogs.Time.ColumnName].ToString(), "dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
                             Message = reader[TableLogs.Message.ColumnName].ToString(),
                         };
                         list.Add(item);

@@ -1,13 +1,9 @@
 using System;
 using System.Linq;
-using MelvoNix.Helpers.ComputerProperties;
-using CYSANIX.Settings;
 using EVBEBEX.Protocols;
 using EVBEBEX.Buffers;
-using EVBEBEX.Buffers.Surgard;
 using EVBEBEX.Protocols.Surgard;
 using System.Timers;
-using EVBEBEX.Protocols.Structure;
 using System.Threading;
 
 using MelvoNix.Settings;
@@ -205,7 +201,7 @@ namespace MelvoNix
         {
             // A primary connection always takes the link back from the backup, even while the
             // backup is healthy.
-            if (s == ClientStatus.Connected)
+            if (s == ClientStatus.Connect)
             {
                 if (_lk != 1)
                     _lk = 1;
@@ -229,7 +225,7 @@ namespace MelvoNix
 
         private void Client2Status(object o, ClientStatus s)
         {
-            if (s == ClientStatus.Connected)
+            if (s == ClientStatus.Connect)
             {
                 // A backup connection does not claim the link. It only clears the error count when
                 // the backup is already active, so sending returns to the backup only through

@@ -18,7 +18,7 @@ namespace MelvoNix
 
         public EventsManager()
         {
-            event_db = new DbEvents(PathCheck.PathData, "events.db", SynchronousType.Off, JournalMode.Wal, true);
+            event_db = new DbEvents(PathCheck.PathData, "events.db", SynchronousType.OFF, JournalMode.WAL, true);
             ListEvents = new List<ItemEvent>();
             // This lock guards the first empty list, but line 25 swaps in a new object, so later
             // locks use the list returned by GetTable.

@@ -28,6 +28,12 @@ namespace MelvoNix
 			this.InitializeComponent();
 		}
 
+		/// <summary>
+		/// Makes the new instance known. No part of the program gives it a body, so the call
+		/// compiles away.
+		/// </summary>
+		static partial void RegisterInstance(FormAbout form);
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void FormAbout_Load(object o, EventArgs s)
 		{

@@ -11,6 +11,7 @@ namespace MelvoNix
     {
         private EventForwarder _master;
         private int _sortColumn;
+        private SettingManager EPucdqcA2x;
         #region constructors
         public FormConfig()
         {

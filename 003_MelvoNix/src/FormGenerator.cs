@@ -1,4 +1,3 @@
-using EVBEBEX.Protocols.SurgardProtocols;
 using MelvoNix.Settings;
 using System;
 using System.Collections.Generic;

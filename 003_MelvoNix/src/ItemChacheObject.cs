@@ -30,6 +30,12 @@ namespace MelvoNix
             // initialised object.
             sHFIsP7MROlKe0PQ0te(this);
         }
+
+        /// <summary>
+        /// A hook that completes a new entry. No part of the program gives it a body, so the call
+        /// compiles away.
+        /// </summary>
+        static partial void sHFIsP7MROlKe0PQ0te(ItemChacheObject value);
         /// <summary>
         ///  PrimaryKey
         /// </summary>

@@ -24,6 +24,8 @@ namespace MelvoNix
 
         private Kobra8Sdk kobraSdk;
 
+        private DbCache LocalDatabaseCache;
+
         private System.Timers.Timer Timer;
 
         public ConnectionStatus KobraStatus { get; private set; } = ConnectionStatus.NotAvailable;

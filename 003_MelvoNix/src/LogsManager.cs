@@ -7,6 +7,8 @@ namespace MelvoNix
     {
         private static LogsManager me;
 
+        private DbLogs logDatabase;
+
         public static LogsManager Instance
         {
             get

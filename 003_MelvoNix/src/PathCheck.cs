@@ -16,8 +16,8 @@ namespace MelvoNix
         /// </summary>
         static PathCheck()
         {
-            PathApp = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(StringTable.KhJbgXYtYd(9526).ToCharArray()) + StringTable.KhJbgXYtYd(9532);
-            PathData = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(StringTable.KhJbgXYtYd(9526).ToCharArray()) + StringTable.KhJbgXYtYd(9578);
+            PathApp = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(StringTable.GetString(9526).ToCharArray()) + StringTable.GetString(9532);
+            PathData = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(StringTable.GetString(9526).ToCharArray()) + StringTable.GetString(9578);
         }
         /// <summary>
         /// Существует ли каталог

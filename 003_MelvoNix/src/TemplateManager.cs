@@ -7,6 +7,8 @@ namespace MelvoNix {
     public partial class TemplateManager {
         public List<ItemTemplate> ListTenmplate;
 
+        private DbTemplate DbTemplate;
+
         public TemplateManager() {
             DbTemplate = new DbTemplate(PathCheck.PathData, "Patterns", Common.SqliteWrapper.SynchronousType.OFF, Common.SqliteWrapper.JournalMode.Memory, true);
             ListTenmplate = DbTemplate.GetTable();

@@ -50,9 +50,11 @@ namespace MelvoNix
 
         private object oSync;
 
+        private DbThread XSQL;
+
         public ThreadManager()
         {
-            XSQL = new DbThread(PathCheck.PathData, "Surgard03.dblite", SynchronousType.Normal, JournalMode.Memory, true);
+            XSQL = new DbThread(PathCheck.PathData, "Surgard03.dblite", SynchronousType.NORMAL, JournalMode.Memory, true);
 
             ListThreads = new List<ItemThread>();
 

@@ -7,6 +7,11 @@ namespace MelvoNix.Database
 {
     public class DbCache : MainDatabase
     {
+        public DbCache(string folder, string file, SynchronousType synchronous, JournalMode journal, bool create)
+            : base(folder, file, synchronous, journal, create)
+        {
+        }
+
         public ItemChacheObject GetItem(string number)
         {
             ItemChacheObject item = null;
@@ -52,7 +57,7 @@ namespace MelvoNix.Database
         {
             return ExecuteNonQuery("DELETE FROM " + TableChache.TName + " WHERE idx=@index", new System.Collections.Generic.Dictionary<string, object>
             {
-                { TableChache.Index.ColumnName, index }
+                { "index", index }
             });
         }
         public class TableChache : DatabaseStructure

@@ -11,6 +11,11 @@ namespace MelvoNix.Database
     /// </summary>
     public class DbEvents : MainDatabase
     {
+        public DbEvents(string folder, string file, SynchronousType synchronous, JournalMode journal, bool create)
+            : base(folder, file, synchronous, journal, create)
+        {
+        }
+
         /// <summary>
         /// Column definitions are static and built once by the static constructor, so every
         /// instance describes the same table.
@@ -34,15 +39,15 @@ namespace MelvoNix.Database
                 TName = @"tbEvents";
 
                 //Columns array
-                Index = new DatabaseColumn(@"_Index", ColumnType.Integer, true);
-                // The third argument only stores a column description: the connection the event
-                // came from.
-                ThreadIndex = new DatabaseColumn(@"_ThreadIndex", ColumnType.Integer, @"la conexion de donde viene el evento");
-                Time = new DatabaseColumn(@"_Time", ColumnType.Text, @"fecha cuando el evento fue resivido");
-                Number = new DatabaseColumn(@"_Number", ColumnType.Text, @"numero de la central");
-                Code = new DatabaseColumn(@"_Code", ColumnType.Text);
-                Section = new DatabaseColumn(@"_Section", ColumnType.Text);
-                Zone = new DatabaseColumn(@"_Zone", ColumnType.Text);
+                Index = new DatabaseColumn(@"_Index", ColumnType.INTEGER, true);
+                // The third argument is the column's default value; here it describes the column
+                // (the connection the event came from), as every insert gives the value.
+                ThreadIndex = new DatabaseColumn(@"_ThreadIndex", ColumnType.INTEGER, @"la conexion de donde viene el evento");
+                Time = new DatabaseColumn(@"_Time", ColumnType.TEXT, @"fecha cuando el evento fue resivido");
+                Number = new DatabaseColumn(@"_Number", ColumnType.TEXT, @"numero de la central");
+                Code = new DatabaseColumn(@"_Code", ColumnType.TEXT);
+                Section = new DatabaseColumn(@"_Section", ColumnType.TEXT);
+                Zone = new DatabaseColumn(@"_Zone", ColumnType.TEXT);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -11,12 +11,17 @@ namespace MelvoNix.Database
 {
     public class DbTemplate : MainDatabase
     {
+        public DbTemplate(string folder, string file, SynchronousType synchronous, JournalMode journal, bool create)
+            : base(folder, file, synchronous, journal, create)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<ItemTemplate> GetTable()
         {
             List<ItemTemplate> value = new List<ItemTemplate>();
             // The reader is disposed by the using block even when a row fails to parse.
-            using (SQLiteDataReader data = base.ExecuteSelect(StringTable.KhJbgXYtYd(10498) + TableTemplate.TName))
+            using (SQLiteDataReader data = base.ExecuteSelect(StringTable.GetString(10498) + TableTemplate.TName))
             {
                 while (data.Read())
                 {
@@ -40,7 +45,7 @@ namespace MelvoNix.Database
         {
             ItemTemplate value = null;
             using (SQLiteDataReader data = base.ExecuteSelect(
-                StringTable.KhJbgXYtYd(10498) + TableTemplate.TName + StringTable.KhJbgXYtYd(10624),
+                StringTable.GetString(10498) + TableTemplate.TName + StringTable.GetString(10624),
                 new Dictionary<string, object> { { TableTemplate.Index.ColumnName, index } }))
             {
                 while (data.Read())
@@ -107,7 +112,7 @@ namespace MelvoNix.Database
         {
             // A row is deleted by its Index only; the bool result comes straight from
             // ExecuteNonQuery.
-            bool res = base.ExecuteNonQuery(StringTable.KhJbgXYtYd(10596) + TableTemplate.TName + StringTable.KhJbgXYtYd(10624),
+            bool res = base.ExecuteNonQuery(StringTable.GetString(10596) + TableTemplate.TName + StringTable.GetString(10624),
                 new Dictionary<string, object> { { TableTemplate.Index.ColumnName, index } });
 
             return res;
@@ -118,7 +123,7 @@ namespace MelvoNix.Database
             [MethodImpl(MethodImplOptions.NoInlining)]
             static TableTemplate()
             {
-                TName = StringTable.KhJbgXYtYd(11140);
+                TName = StringTable.GetString(11140);
                 // Index is the only column created with the extra true argument, and the update
                 // and delete methods identify rows by it.
                 Index = new DatabaseColumn("Index", Common.SqliteWrapper.ColumnType.INTEGER, true);
@@ -161,7 +166,7 @@ namespace MelvoNix.Database
                 // Each instance copies the static table name, and FirstQuery is loaded from the
                 // resources, for use when the table is created.
                 TableName = TName;
-                FirstQuery = MelvoNix.Properties.Resources.ResourceManager.GetString(StringTable.KhJbgXYtYd(10202));
+                FirstQuery = MelvoNix.Properties.Resources.ResourceManager.GetString(StringTable.GetString(10202));
             }
 
         }

@@ -10,6 +10,11 @@ namespace MelvoNix.Database
 {
     public partial class DbThread : MainDatabase
     {
+        public DbThread(string folder, string file, SynchronousType synchronous, JournalMode journal, bool create)
+            : base(folder, file, synchronous, journal, create)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<ItemThread> GetTable()
         {

@@ -23,7 +23,7 @@ namespace MelvoNix.Database
             {
                 TName = "Thread";
                 Index = new DatabaseColumn("Index", ColumnType.TEXT, true);
-                Name = new DatabaseColumn("Name", ColumnType.TETXT);
+                Name = new DatabaseColumn("Name", ColumnType.TEXT);
                 Port = new DatabaseColumn("Port", ColumnType.TEXT);
                 Prefix = new DatabaseColumn("Prefix", ColumnType.TEXT);
             }

@@ -1,4 +1,4 @@
-using Common.ComputerProperties.Software;
+using CYSANIX.ComputerProperties.Software;
 using MelvoNix;
 using System;
 using System.Diagnostics;
@@ -18,7 +18,7 @@ namespace Launcher
             // by a new one.
             if (!Debugger.IsAttached)
             {
-                if (!Common.ComputerProperties.Software.OS.UserIsAdministartor())
+                if (!CYSANIX.ComputerProperties.Software.OS.UserIsAdministartor())
                 {
                     // Starts a new elevated copy of this executable. Exit(0) then stops the
                     // current non-elevated instance so that only one instance runs.

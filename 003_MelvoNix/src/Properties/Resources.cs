@@ -47,5 +47,7 @@ namespace MelvoNix.Properties
 		internal static string dbcodes => ResourceManager.GetString("dbcodes", resourceCulture);
 
 		internal static UnmanagedMemoryStream dispositions => ResourceManager.GetStream("dispositions", resourceCulture);
+
+		internal static UnmanagedMemoryStream audio => ResourceManager.GetStream("audio", resourceCulture);
 	}
 }

@@ -1,14 +1,34 @@
 using System;
 using Microsoft.Win32;
 using Common.Settings;
-using MelvoNix.Protocols;
-using MelvoNix.Common;
 
 namespace MelvoNix.Settings
 {
     public partial class SettingManager : XmlSettingManager
     {
         #region SingleTone
+
+        private static SettingManager _instance;
+
+        private const string KeyCurrentVersion = "CurrentVersion";
+
+        private readonly object _syncRoot = new object();
+
+        /// <summary>
+        /// The current user's programs started at logon.
+        /// </summary>
+        private readonly RegistryKey _runKey;
+
+        private readonly SettingValues _currentVersion;
+
+        /// <summary>
+        /// Reads the stored settings from the data folder, or starts from the defaults.
+        /// </summary>
+        public SettingManager() : base(PathCheck.PathData)
+        {
+            _runKey = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
+            _currentVersion = ReadSetting<SettingValues>(KeyCurrentVersion);
+        }
 
         /// <summary>
         /// Raised after every setter has stored the new value, so handlers read the updated
