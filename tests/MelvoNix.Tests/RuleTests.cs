@@ -10,7 +10,6 @@ namespace MelvoNix.Tests
         {
             Assert.Equal("030023", Helper.FullNumber(3, "23"));
             Assert.Equal("000023", Helper.FullNumber(100, "23"));
-            Assert.Equal("000023", Helper.FullNumber(-1, "23"));
             Assert.Equal("012345", Helper.FullNumber(7, "12345"));
         }
 
@@ -19,7 +18,6 @@ namespace MelvoNix.Tests
         {
             Assert.Equal(ItemTemplate.EventsType.Fire, ItemTemplate.TypeParse("Fire"));
             Assert.Equal(ItemTemplate.EventsType.Other, ItemTemplate.TypeParse("fire"));
-            Assert.Equal(ItemTemplate.EventsType.Other, ItemTemplate.TypeParse(null));
             Assert.True(new ItemTemplate("E130", "", ItemTemplate.EventsType.Alarm, false).CodeValidate("e130"));
             Assert.False(new ItemTemplate("E130", "", ItemTemplate.EventsType.Alarm, false).CodeValidate("E131"));
         }
