@@ -152,9 +152,10 @@ namespace CYSANIX.Sockets.Tcp
                 {
                     socket = await owner.AcceptSocketAsync().ConfigureAwait(false);
                 }
-                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
-                    // After Stop this listener is no longer the server's; otherwise it failed.
+                    // After Stop this listener is no longer the server's (a stopped listener refuses
+                    // to accept); otherwise it failed.
                     lock (sync)
                     {
                         if (listener != owner)
