@@ -167,11 +167,22 @@ namespace CYSANIX.Sockets.Tcp
                     ListenerStatus?.Invoke(this, ServerStatus.Stop);
                     return;
                 }
+                string ip;
+                try
+                {
+                    ip = ((IPEndPoint)socket.RemoteEndPoint).Address.ToString();
+                }
+                catch (SocketException)
+                {
+                    // The client left before it could be listed.
+                    socket.Close();
+                    continue;
+                }
                 var id = new IntPtr(Interlocked.Increment(ref lastId));
                 lock (sync)
                 {
                     sockets.Add(id, socket);
-                    connections.Add(new SocketValue(id, ((IPEndPoint)socket.RemoteEndPoint).Address.ToString()));
+                    connections.Add(new SocketValue(id, ip));
                 }
                 ClientConnect?.Invoke(this, new ClientConnectionArgs(id));
                 ReceiveLoop(id, socket);
