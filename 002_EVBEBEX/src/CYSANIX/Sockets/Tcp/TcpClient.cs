@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Net.Sockets;
 using CYSANIX.Sockets.Arguments;
 
@@ -104,20 +103,7 @@ namespace CYSANIX.Sockets.Tcp
 
         async void ReceiveLoop(Socket connected)
         {
-            var buffer = new byte[8192];
-            try
-            {
-                using (var stream = new NetworkStream(connected, false))
-                {
-                    int count;
-                    while ((count = await stream.ReadAsync(buffer, 0, buffer.Length).ConfigureAwait(false)) > 0)
-                        ReceiveMessage?.Invoke(this, new ReceiveClientArgs(buffer.Take(count).ToArray()));
-                }
-            }
-            catch (Exception e) when (e is System.IO.IOException || e is SocketException || e is ObjectDisposedException)
-            {
-                // A reset or a local close ends the connection like the peer's close does.
-            }
+            await SocketReader.ReadUntilClosed(connected, bytes => ReceiveMessage?.Invoke(this, new ReceiveClientArgs(bytes))).ConfigureAwait(false);
             Close(connected);
         }
     }

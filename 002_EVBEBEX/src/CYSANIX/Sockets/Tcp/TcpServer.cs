@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 using CYSANIX.Sockets.Arguments;
 using CYSANIX.Sockets.Value;
 
@@ -28,9 +27,10 @@ namespace CYSANIX.Sockets.Tcp
 
         readonly object sync = new object();
 
-        readonly Dictionary<IntPtr, Socket> sockets = new Dictionary<IntPtr, Socket>();
-
-        readonly List<SocketValue> connections = new List<SocketValue>();
+        /// <summary>
+        /// The connected clients, in the order they connected.
+        /// </summary>
+        readonly List<(SocketValue Value, Socket Socket)> clients = new List<(SocketValue, Socket)>();
 
         TcpListener listener;
 
@@ -50,7 +50,7 @@ namespace CYSANIX.Sockets.Tcp
             get
             {
                 lock (sync)
-                    return connections.Count;
+                    return clients.Count;
             }
         }
 
@@ -62,7 +62,7 @@ namespace CYSANIX.Sockets.Tcp
             get
             {
                 lock (sync)
-                    return connections.ToList();
+                    return clients.Select(c => c.Value).ToList();
             }
         }
 
@@ -112,7 +112,7 @@ namespace CYSANIX.Sockets.Tcp
         {
             Socket socket;
             lock (sync)
-                sockets.TryGetValue(id, out socket);
+                socket = clients.Find(c => c.Value.SocketID == id).Socket;
             if (socket == null)
                 return;
             try
@@ -134,10 +134,11 @@ namespace CYSANIX.Sockets.Tcp
             Socket socket;
             lock (sync)
             {
-                if (!sockets.TryGetValue(id, out socket))
+                var index = clients.FindIndex(c => c.Value.SocketID == id);
+                if (index < 0)
                     return;
-                sockets.Remove(id);
-                connections.RemoveAll(c => c.SocketID == id);
+                socket = clients[index].Socket;
+                clients.RemoveAt(index);
             }
             socket.Close();
             ClientDisconnect?.Invoke(this, new ClientConnectionArgs(id));
@@ -180,10 +181,7 @@ namespace CYSANIX.Sockets.Tcp
                 }
                 var id = new IntPtr(Interlocked.Increment(ref lastId));
                 lock (sync)
-                {
-                    sockets.Add(id, socket);
-                    connections.Add(new SocketValue(id, ip));
-                }
+                    clients.Add((new SocketValue(id, ip), socket));
                 ClientConnect?.Invoke(this, new ClientConnectionArgs(id));
                 ReceiveLoop(id, socket);
             }
@@ -191,20 +189,7 @@ namespace CYSANIX.Sockets.Tcp
 
         async void ReceiveLoop(IntPtr id, Socket socket)
         {
-            var buffer = new byte[8192];
-            try
-            {
-                using (var stream = new NetworkStream(socket, false))
-                {
-                    int count;
-                    while ((count = await stream.ReadAsync(buffer, 0, buffer.Length).ConfigureAwait(false)) > 0)
-                        ReceiveMessage?.Invoke(this, new ReceiveServerArgs(id, buffer.Take(count).ToArray()));
-                }
-            }
-            catch (Exception e) when (e is System.IO.IOException || e is SocketException || e is ObjectDisposedException)
-            {
-                // A reset or a kicked socket ends the connection like a close does.
-            }
+            await SocketReader.ReadUntilClosed(socket, bytes => ReceiveMessage?.Invoke(this, new ReceiveServerArgs(id, bytes))).ConfigureAwait(false);
             Kick(id);
         }
     }
