@@ -1,5 +1,6 @@
 using System.Linq;
 using EVBEBEX.Protocols;
+using EVBEBEX.Protocols.Arguments;
 using Xunit;
 
 namespace EVBEBEX.Tests
@@ -63,8 +64,10 @@ namespace EVBEBEX.Tests
             var client = new EVBEBEX.Protocols.Surgard.TcpClient();
             var status = new Inbox<ClientStatus>();
             var sent = new Inbox<ItemMainPacket>();
+            var errors = new Inbox<DataErrorArgs>();
             client.ClientStatus += (s, e) => status.Add(e);
             client.SendStatus += (s, e) => sent.Add(e);
+            client.ErrorMessage += (s, e) => errors.Add(e);
             client.Connect("127.0.0.1", Loopback.Port(listener));
             AssertConnects(status);
             using (var peer = listener.AcceptTcpClient())
@@ -83,10 +86,18 @@ namespace EVBEBEX.Tests
                 Assert.Same(first, sent.Next());
                 Loopback.ReadUntil(peer, 20);
 
+                // Acknowledging the last record sends nothing more.
+                Loopback.Write(peer, 6);
+                Assert.Same(second, sent.Next());
+
+                client.Send(new ItemMainPacket("1234", "E132", "01", "003"));
+                Loopback.ReadUntil(peer, 20);
                 Loopback.Write(peer, 21);
                 Loopback.Write(peer, 6);
                 Assert.True(sent.Quiet(500));
+                Assert.Equal(0, peer.Available);
             }
+            Assert.True(errors.Quiet(0), "an error was raised");
             client.Disconnect();
             listener.Stop();
         }

@@ -38,16 +38,17 @@ namespace EVBEBEX.Protocols.Surgard
                 {
                     reply = e.MessageBytes[0];
                     // Byte 6 is the acknowledgement: the head packet's status is reported, the
-                    // packet is removed, and then the next packet is sent. Peek must come after
-                    // Pop so that the following item is sent rather than the one just
-                    // acknowledged.
+                    // packet is removed, and then the next waiting packet, if any, is sent. Peek
+                    // must come after Pop so that the following item is sent rather than the one
+                    // just acknowledged.
                     if (reply == 6)
                     {
                         if (packetQueue.Get() != null)
                         {
                             CallSendStatus(packetQueue.Get());
                             packetQueue.Pop();
-                            SendFromQueue(packetQueue.Peek());
+                            if (packetQueue.Peek() is ItemMainPacket next)
+                                SendFromQueue(next);
                         }
                     }
                     else if (reply == 21)
