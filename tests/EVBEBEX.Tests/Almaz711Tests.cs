@@ -10,12 +10,12 @@ namespace EVBEBEX.Tests
 {
     public class Almaz711Tests
     {
-        // Number 0x8012: the top bit is channel 1, the rest number 18. Status nibble 9: echo bit
-        // and start code 1. Codes 0x0A and 0x0B; the odd last digit is ignored.
-        const string EchoPacket = "801290A0B0";
+        // Odd length: number 0x8012, whose top bit is channel 1 and the rest number 18, then status
+        // nibble 9 (echo bit and start code 1), then codes 0x0A and 0x0B.
+        const string EchoPacket = "801290A0B";
 
-        // Odd length: number 5, no status nibble, code 0x0C.
-        const string PlainPacket = "00050C0";
+        // Even length: number 5, no status nibble, code 0x0C.
+        const string PlainPacket = "00050C";
 
         static string Message(params string[] packets) => string.Concat(packets.Select(p => "\x10" + p));
 

@@ -28,5 +28,22 @@ namespace EVBEBEX.Tests
             Assert.Equal(26, HelpersMain.HexToInt("1a"));
             Assert.Equal(-1, HelpersMain.HexToInt("zz"));
         }
+
+        [Fact]
+        public void AdemcoCodeReplacesItsTwoCharacterPrefix()
+        {
+            Assert.Equal("F30", HelpersMain.AdemcoCodeReplace("X130"));
+            Assert.Equal("S30", HelpersMain.AdemcoCodeReplace("XX30"));
+            Assert.Equal("E130", HelpersMain.AdemcoCodeReplace("E130"));
+        }
+
+        [Fact]
+        public void DecryptGivesBackExactlyWhatEncryptWasGiven()
+        {
+            var data = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+            var encrypted = Cipher.TeaCipher.Encrypt(data, 0x12345678);
+            Assert.Equal(16, encrypted.Length);
+            Assert.Equal(data, Cipher.TeaCipher.Decrypt(encrypted, 0x12345678));
+        }
     }
 }

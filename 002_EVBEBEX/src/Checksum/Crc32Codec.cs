@@ -20,11 +20,11 @@ namespace Checksum
             uint crc = 0xFFFFFFFF;
             if (size % 4 > 0)
             {
-                for (int i = 0; i < size / 4; i++)
+                for (int i = 0; i < 4 - size % 4; i++)
                 {
                     data[size + i] = 0;
                 }
-                size += size % 4;
+                size += 4 - size % 4;
             }
             for (int i = 0; i < size / 4; i++)
             {

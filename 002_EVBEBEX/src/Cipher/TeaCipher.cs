@@ -34,7 +34,7 @@ namespace Cipher
                 for(int j = 0; j < buffer.Length; j += 8){
                     block[0] = BitConverter.ToUInt32(buffer, j);
                     block[1] = BitConverter.ToUInt32(buffer, j + 4);
-                    Decipher(32, block, sessionKey);
+                    Encipher(32, block, sessionKey);
                     stream.Write(BitConverter.GetBytes(block[0]), 0, 4);
                     stream.Write(BitConverter.GetBytes(block[1]), 0, 4);
                 }
@@ -86,8 +86,9 @@ namespace Cipher
                     stream.Dispose();
                 }
             }
-            result = new byte[buffer.Length];
-            Array.Copy(buffer, 0, result, 0, buffer.Length);
+            // The first four bytes hold the length of the data that Encrypt padded.
+            result = new byte[BitConverter.ToInt32(buffer, 0)];
+            Array.Copy(buffer, 4, result, 0, result.Length);
             return result;
         }
 

@@ -96,10 +96,10 @@ namespace EVBEBEX.Protocols
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string AdemcoCodeReplace(string value)
         {
-            return value.Substring(0, 1)
+            return value.Substring(0, 2)
                 .Replace("X1", "F")
                 .Replace("XX", "S")
-                + value.Substring(1);
+                + value.Substring(2);
         }
     }
 }

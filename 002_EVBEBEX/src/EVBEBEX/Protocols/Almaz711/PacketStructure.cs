@@ -43,10 +43,10 @@ namespace EVBEBEX.Protocols.Almaz711
         public PacketStructure(string value)
         {
             this.RawValue = value;
-            // Even length means a status nibble follows the number; odd length means the codes
-            // start right after it.
+            // Odd length means a status nibble follows the number; even length means the codes
+            // start right after it. Either way the codes take whole pairs of hex digits.
             bool isEven = value.Length % 2 == 0;
-            this.IsNewPacket = isEven;
+            this.IsNewPacket = !isEven;
 
             #region Number
             // The first two bytes hold the number; bit 7 of the BitArray is the top bit of the
@@ -62,7 +62,7 @@ namespace EVBEBEX.Protocols.Almaz711
 
             #region Start Code
             string codes;
-            if (isEven)
+            if (!isEven)
             {
                 // Pads the single status nibble to a full byte; bit 3 is the echo flag and the
                 // remaining three bits form the start code.

@@ -318,6 +318,7 @@ namespace EVBEBEX.Protocols.BaseClasses
                 // The queue is reset on every connect, so packets queued before it are not sent on
                 // the new connection.
                 packetQueue.eVI79GhqH();
+                SendingPacket = 0;
 
                 // ClientStart must be true before the watch timer runs, or its first tick would
                 // return without reconnecting or sending.
