@@ -174,8 +174,8 @@ namespace MelvoNix
         {
             lock (ListEvents)
             {
-                if (ListEvents!=null) ListEvents.Clear();
-                event_db.DeleteAll();
+                if (event_db.DeleteAll())
+                    if (ListEvents!=null) ListEvents.Clear();
             }
         }
     }

@@ -216,7 +216,7 @@ namespace MelvoNix
         private void buttonSurgardMain_Click(object o, EventArgs s)
         {
             if (string.IsNullOrWhiteSpace(textSurgardMain.Text)
-                && string.IsNullOrWhiteSpace(textSurgardMainPort.Text))
+                || string.IsNullOrWhiteSpace(textSurgardMainPort.Text))
             {
                 msg_BOX_ERROR("ZALDENO ERRO", "Porta inválida");
                 return;
@@ -251,7 +251,7 @@ namespace MelvoNix
         private void buttonSurgardDouble_Click(object o, EventArgs s)
         {
             if (string.IsNullOrWhiteSpace(textSurgardDouble.Text)
-                && string.IsNullOrWhiteSpace(textSurgardDoublePort.Text))
+                || string.IsNullOrWhiteSpace(textSurgardDoublePort.Text))
             {
                 msg_BOX_ERROR("ZALDENO ERRO", "Porta inválida");
                 return;
@@ -315,8 +315,9 @@ namespace MelvoNix
         {
             // -1 is passed instead of an existing list index. The list is reloaded only when the
             // editor returns OK.
-            if (new FormThreadEdit(-1).ShowDialog() == DialogResult.OK)
-                LoadThreads();
+            using (var form = new FormThreadEdit(-1))
+                if (form.ShowDialog() == DialogResult.OK)
+                    LoadThreads();
         }
 
         private void textKobra8Pud_TextChanged(object o, EventArgs s)
@@ -329,8 +330,9 @@ namespace MelvoNix
             {
                 // Column 0 is the hidden Index column (width 0), and it is the key passed to the
                 // editor. MultiSelect is off, so SelectedItems[0] is the only selection.
-                if (new FormThreadEdit(int.Parse(listThreads.SelectedItems[0].SubItems[0].Text)).ShowDialog() == DialogResult.OK)
-                    LoadThreads();
+                using (var form = new FormThreadEdit(int.Parse(listThreads.SelectedItems[0].SubItems[0].Text)))
+                    if (form.ShowDialog() == DialogResult.OK)
+                        LoadThreads();
             }
         }
         private void menuDelete_Click(object o, EventArgs s)

@@ -233,7 +233,7 @@ namespace MelvoNix
             {
                 try {
                     SafeCall(listView1, new Action(() => {
-                        var item = listView1.FindItemWithText(ind.ToString(), false, 0);
+                        var item = listView1.FindItemWithText(ind.ToString(), false, 0, false);
                         if(item!=null)
                             listView1.Items[item.Index].Selected = true;
                     }));
@@ -366,7 +366,8 @@ namespace MelvoNix
 
         private void runCheckingAgain_Click(object sender, EventArgs e)
         {
-            new FormGenerator().ShowDialog();
+            using (var form = new FormGenerator())
+                form.ShowDialog();
         }
 
         private void melvonix_KeyUp(object sender, KeyEventArgs e)

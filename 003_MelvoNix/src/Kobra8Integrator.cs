@@ -53,7 +53,7 @@ namespace MelvoNix
 
         private void UpdateStatus()
         {
-            Task.Delay(500);
+            Task.Delay(500).Wait();
             // KobraStatus is updated before the event fires, so handlers and readers of the
             // property see the same value.
             KobraStatus = kobraSdk.TestConnection() ? ConnectionStatus.Connect : ConnectionStatus.NotAvailable;
@@ -80,9 +80,9 @@ namespace MelvoNix
 
             if (value != null)
             { 
-                // A cached name is reused only if it was added on the same day of the year as
-                // today. Otherwise it is deleted and fetched again.
-                if (value.TimeAdd.DayOfYear != DateTime.Now.DayOfYear)
+                // A cached name is reused only if it was added today. Otherwise it is deleted and
+                // fetched again.
+                if (value.TimeAdd.Date != DateTime.Now.Date)
                     LocalDatabaseCache.Delete(value.Index);
                 else
                     return value.ObjectName;

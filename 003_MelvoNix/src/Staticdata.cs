@@ -69,7 +69,7 @@ namespace MelvoNix
             tempEv.Add(new EvType() { Name = "Неисправность", Data = ItemTemplate.EventsType.Trouble });
             tempEv.Add(new EvType() { Name = "Системное", Data = ItemTemplate.EventsType.System });
             // The order of entries here is the order in which they are listed.
-            tempEv.Add(new EvType() { Name = "Пожар", Data = ItemTemplate.EventsType.Other });
+            tempEv.Add(new EvType() { Name = "Пожар", Data = ItemTemplate.EventsType.Fire });
 
             theEvCodeType = tempEv;
         }

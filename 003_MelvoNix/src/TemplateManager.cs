@@ -22,8 +22,7 @@ namespace MelvoNix {
         public ItemTemplate GetTemplate(string code) {
             ItemTemplate itmp = null;
 
-            // Only this lookup locks the list; the other members read and change it without the
-            // lock.
+            // This lookup and the members that add or remove templates lock the list.
             lock(ListTenmplate) {
                 itmp = ListTenmplate.Find((o) => { return o.CodeValidate(code); });
             }
@@ -47,7 +46,8 @@ namespace MelvoNix {
             itmp = (ItemTemplate )DbTemplate.GetItem(ind);
 
             if(itmp != null) {
-                ListTenmplate.Add(itmp);
+                lock(ListTenmplate)
+                    ListTenmplate.Add(itmp);
                 return true;
             }
 
@@ -81,7 +81,8 @@ namespace MelvoNix {
             // The cached item is removed only after the database delete succeeds, so the list
             // never drops a row that is still stored.
             if(item != null && DbTemplate.Delete(item.Index)) {
-                ListTenmplate.Remove(item);
+                lock(ListTenmplate)
+                    ListTenmplate.Remove(item);
                 return true;
             }
 

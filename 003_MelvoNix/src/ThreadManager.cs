@@ -271,18 +271,25 @@ namespace MelvoNix
 
             // Excludes the channel itself, so an edit that keeps the same port is allowed while a
             // port used by another channel is rejected.
-            if (ListThreads.Find(o => o.Index != index && o.Port == port) == null)
+            lock (oSync)
             {
-                editValue.Name = name;
-                editValue.Port = port;
-                editValue.Prefix = prefix;
-
-                // The server is restarted only when the database update reports success.
-                if (XSQL.Update(editValue))
+                if (ListThreads.Find(o => o.Index != index && o.Port == port) == null)
                 {
-                    UpdateSurgardTcp(editValue);
-                    OnThreadsListUpdate();
-                    return true;
+                    var old = (editValue.Name, editValue.Port, editValue.Prefix);
+                    editValue.Name = name;
+                    editValue.Port = port;
+                    editValue.Prefix = prefix;
+
+                    // The server is restarted only when the database update reports success.
+                    if (XSQL.Update(editValue))
+                    {
+                        UpdateSurgardTcp(editValue);
+                        OnThreadsListUpdate();
+                        return true;
+                    }
+                    // A failed update puts the old values back, as the database and the server keep
+                    // them.
+                    (editValue.Name, editValue.Port, editValue.Prefix) = old;
                 }
             }
 
@@ -300,7 +307,8 @@ namespace MelvoNix
             if (deleteValue != null)
             {
                 XSQL.Delete(index);
-                ListThreads.Remove(deleteValue);
+                lock (oSync)
+                    ListThreads.Remove(deleteValue);
                 DeleteSurgardTcp(index);
                 OnThreadsListUpdate();
             }

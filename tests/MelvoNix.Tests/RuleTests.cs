@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace MelvoNix.Tests
@@ -18,6 +19,9 @@ namespace MelvoNix.Tests
         {
             Assert.Equal(ItemTemplate.EventsType.Fire, ItemTemplate.TypeParse("Fire"));
             Assert.Equal(ItemTemplate.EventsType.Other, ItemTemplate.TypeParse("fire"));
+            // The fire entry of both type lists the windows offer.
+            Assert.All(new[] { Staticdata.theEvCodeType, Staticdata.theEvCodeTypeGeneration },
+                types => Assert.Equal(ItemTemplate.EventsType.Fire, types.Single(t => t.Name == "Пожар").Data));
             Assert.True(new ItemTemplate("E130", "", ItemTemplate.EventsType.Alarm, false).CodeValidate("e130"));
             Assert.False(new ItemTemplate("E130", "", ItemTemplate.EventsType.Alarm, false).CodeValidate("E131"));
         }
