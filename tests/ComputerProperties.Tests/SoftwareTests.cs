@@ -14,7 +14,7 @@ namespace ComputerProperties.Tests
         [InlineData(OS.OSName.WindowsXP, "Windows XP")]
         [InlineData(OS.OSName.Windows2003, "Windows Server 2003")]
         [InlineData(OS.OSName.WindowsVista, "Windows Server 2008 / Windows Vista")]
-        [InlineData(OS.OSName.Windows7, "Windows Server 2008 R1 / Windows 7")]
+        [InlineData(OS.OSName.Windows7, "Windows Server 2008 R2 / Windows 7")]
         [InlineData(OS.OSName.Windows8, "Windows 8")]
         [InlineData(OS.OSName.Windows81, "Windows 8.1")]
         [InlineData(OS.OSName.Windows10, "Windows 10")]

@@ -89,7 +89,7 @@ namespace CYSANIX.ComputerProperties.Software
                     result = "Windows Server 2008 / Windows Vista";
                     break;
                 case OSName.Windows7:
-                    result = "Windows Server 2008 R1 / Windows 7";
+                    result = "Windows Server 2008 R2 / Windows 7";
                     break;
                 case OSName.Windows8:
                     result = "Windows 8";
