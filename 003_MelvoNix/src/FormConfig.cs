@@ -11,14 +11,14 @@ namespace MelvoNix
     {
         private EventForwarder _master;
         private int _sortColumn;
-        private SettingManager EPucdqcA2x;
+        private SettingManager _settings;
         #region constructors
         public FormConfig()
         {
             // Both singletons are captured before InitializeComponent, because the designer hooks
             // events that read them.
             _master = EventForwarder.Instance;
-            EPucdqcA2x = SettingManager.Instance;
+            _settings = SettingManager.Instance;
             InitializeComponent();
         }
         #endregion
@@ -43,27 +43,27 @@ namespace MelvoNix
         private void FormConfig_Load(object o, EventArgs s)
         {
             // TopMost is applied before LoadSettings fills the controls.
-            TopMost = EPucdqcA2x.WindowToTop;
+            TopMost = _settings.WindowToTop;
             LoadSettings();
         }
 
         private void LoadSettings()
         {
-            checkAutoload.Checked = EPucdqcA2x.AutoloadCheck();
-            checkWindowToTop.Checked = EPucdqcA2x.WindowToTop;
-            checkPushUnWork.Checked = EPucdqcA2x.PushUnWork;
-            checkAutoSend.Checked = EPucdqcA2x.AutoSend;
-            numericAutoSendTimeout.Enabled = EPucdqcA2x.AutoSend;
-            numericAutoSendTimeout.Value = EPucdqcA2x.AutoSendTimeout;
-            textCodeHandAlarm.Text = EPucdqcA2x.CodeHandAlarm;
-            textCodeHandAlarmFire.Text = EPucdqcA2x.CodeHandAlarmFire;
-            textCodeHandAlarmButton.Text = EPucdqcA2x.CodeHandAlarmButton;
-            textKobra8Server.Text = EPucdqcA2x.Kobra8Server;
-            textKobra8Pud.Text = EPucdqcA2x.Kobra8Pud;
-            textSurgardMain.Text = EPucdqcA2x.SurgardMain;
-            textSurgardMainPort.Text = EPucdqcA2x.SurgardMainPort.ToString();
-            textSurgardDouble.Text = EPucdqcA2x.SurgardDouble;
-            textSurgardDoublePort.Text = EPucdqcA2x.SurgardDoublePort.ToString();
+            checkAutoload.Checked = _settings.AutoloadCheck();
+            checkWindowToTop.Checked = _settings.WindowToTop;
+            checkPushUnWork.Checked = _settings.PushUnWork;
+            checkAutoSend.Checked = _settings.AutoSend;
+            numericAutoSendTimeout.Enabled = _settings.AutoSend;
+            numericAutoSendTimeout.Value = _settings.AutoSendTimeout;
+            textCodeHandAlarm.Text = _settings.CodeHandAlarm;
+            textCodeHandAlarmFire.Text = _settings.CodeHandAlarmFire;
+            textCodeHandAlarmButton.Text = _settings.CodeHandAlarmButton;
+            textKobra8Server.Text = _settings.Kobra8Server;
+            textKobra8Pud.Text = _settings.Kobra8Pud;
+            textSurgardMain.Text = _settings.SurgardMain;
+            textSurgardMainPort.Text = _settings.SurgardMainPort.ToString();
+            textSurgardDouble.Text = _settings.SurgardDouble;
+            textSurgardDoublePort.Text = _settings.SurgardDoublePort.ToString();
             LoadThreads();
         }
 
@@ -97,28 +97,28 @@ namespace MelvoNix
             // test keeps those programmatic changes from being written back, so only user edits
             // reach the settings.
             if (checkAutoload.Focused)
-                EPucdqcA2x.AutoloadSet(checkAutoload.Checked);
+                _settings.AutoloadSet(checkAutoload.Checked);
         }
 
         private void checkWindowToTop_CheckedChanged(object o, EventArgs s)
         {
             if (checkWindowToTop.Focused)
             {
-                EPucdqcA2x.WindowToTop = checkWindowToTop.Checked;
-                TopMost = EPucdqcA2x.WindowToTop;
+                _settings.WindowToTop = checkWindowToTop.Checked;
+                TopMost = _settings.WindowToTop;
             }
         }
 
         private void checkPushUnWork_CheckedChanged(object o, EventArgs s)
         {
             if (checkPushUnWork.Focused)
-                EPucdqcA2x.PushUnWork = checkPushUnWork.Checked;
+                _settings.PushUnWork = checkPushUnWork.Checked;
         }
 
         private void checkAutoSend_CheckedChanged(object o, EventArgs s)
         {
             if (checkAutoSend.Focused)
-                EPucdqcA2x.AutoSend = checkAutoSend.Checked;
+                _settings.AutoSend = checkAutoSend.Checked;
             // This runs even when the box is not focused, so loading the settings also enables or
             // disables the timeout field to match.
             numericAutoSendTimeout.Enabled = checkAutoSend.Checked;
@@ -129,7 +129,7 @@ namespace MelvoNix
             // This is guarded the same way as the checkboxes, so assigning Value in LoadSettings
             // does not write the setting back.
             if (numericAutoSendTimeout.Focused)
-                EPucdqcA2x.AutoSendTimeout = (int)numericAutoSendTimeout.Value;
+                _settings.AutoSendTimeout = (int)numericAutoSendTimeout.Value;
         }
 
         private void textCodeHandAlarm_TextChanged(object o, EventArgs s)
@@ -151,7 +151,7 @@ namespace MelvoNix
             // typing continue.
             textCodeHandAlarm.SelectionStart = textCodeHandAlarm.Text.Length;
             // An empty or blank box stores "FFFF" while the box itself stays empty.
-            EPucdqcA2x.CodeHandAlarm = !String.IsNullOrWhiteSpace(textCodeHandAlarm.Text) ? textCodeHandAlarm.Text : "FFFF";
+            _settings.CodeHandAlarm = !String.IsNullOrWhiteSpace(textCodeHandAlarm.Text) ? textCodeHandAlarm.Text : "FFFF";
         }
 
         private void textCodeHandAlarmFire_TextChanged(object o, EventArgs s)
@@ -168,7 +168,7 @@ namespace MelvoNix
                 code = code.Substring(0, 4);
             textCodeHandAlarmFire.Text = code;
             textCodeHandAlarmFire.SelectionStart = textCodeHandAlarmFire.Text.Length;
-            EPucdqcA2x.CodeHandAlarmFire = !String.IsNullOrWhiteSpace(textCodeHandAlarmFire.Text) ? textCodeHandAlarmFire.Text : "FFFF";
+            _settings.CodeHandAlarmFire = !String.IsNullOrWhiteSpace(textCodeHandAlarmFire.Text) ? textCodeHandAlarmFire.Text : "FFFF";
         }
 
         private void textCodeHandAlarmButton_TextChanged(object o, EventArgs s)
@@ -186,7 +186,7 @@ namespace MelvoNix
             textCodeHandAlarmButton.Text = code;
             textCodeHandAlarmButton.SelectionStart = textCodeHandAlarmButton.Text.Length;
             // This code falls back to "FFF7" rather than "FFFF" when left blank.
-            EPucdqcA2x.CodeHandAlarmButton = !String.IsNullOrWhiteSpace(textCodeHandAlarmButton.Text) ? textCodeHandAlarmButton.Text : "FFF7";
+            _settings.CodeHandAlarmButton = !String.IsNullOrWhiteSpace(textCodeHandAlarmButton.Text) ? textCodeHandAlarmButton.Text : "FFF7";
         }
 
         private void tabParameters_Click(object o, EventArgs s)
@@ -206,8 +206,8 @@ namespace MelvoNix
                 msg_BOX_ERROR("ZALDENO ERRO", "Porta inválida");
                 return;
             }
-            EPucdqcA2x.Kobra8Server = textKobra8Server.Text;
-            EPucdqcA2x.Kobra8Pud = textKobra8Pud.Text;
+            _settings.Kobra8Server = textKobra8Server.Text;
+            _settings.Kobra8Pud = textKobra8Pud.Text;
             msg_BOX_INF(
                 "SURGARD INTERFACE FILTER - ZALDENO",
                 "SERVIDOR CONFIGURADO COM SUCESSO. SE VOCÊ QUER QUE A ALTERAÇÃO TENHA IMEDIATO EFEITO, REINICIE O APLICATIVO");
@@ -239,10 +239,10 @@ namespace MelvoNix
                 msg_BOX_ERROR("ZALDENO ERRO","Porta inválida");
                 return;
             }
-            EPucdqcA2x.SurgardMain = textSurgardMain.Text;
+            _settings.SurgardMain = textSurgardMain.Text;
             // Address and port are saved only after every check passes. The message says the
             // change takes full effect after a restart.
-            EPucdqcA2x.SurgardMainPort = port;
+            _settings.SurgardMainPort = port;
             msg_BOX_INF(
                 "SURGARD INTERFACE FILTER - ZALDENO",
                 "SERVIDOR CONFIGURADO COM SUCESSO. SE VOCÊ QUER QUE A ALTERAÇÃO TENHA IMEDIATO EFEITO, REINICIE O APLICATIVO");
@@ -272,8 +272,8 @@ namespace MelvoNix
                 msg_BOX_ERROR("ZALDENO ERRO","Porta inválida");
                 return;
             }
-            EPucdqcA2x.SurgardDouble = textSurgardDouble.Text;
-            EPucdqcA2x.SurgardDoublePort = port;
+            _settings.SurgardDouble = textSurgardDouble.Text;
+            _settings.SurgardDoublePort = port;
             msg_BOX_INF(
                 "SURGARD INTERFACE FILTER - ZALDENO",
                 "SERVIDOR CONFIGURADO COM SUCESSO. SE VOCÊ QUER QUE A ALTERAÇÃO TENHA IMEDIATO EFEITO, REINICIE O APLICATIVO");

@@ -28,14 +28,14 @@ namespace MelvoNix
             this.timeAdd = DateTime.Now;
             // This call runs last, after every field has its default, so it sees a fully
             // initialised object.
-            sHFIsP7MROlKe0PQ0te(this);
+            OnCreated(this);
         }
 
         /// <summary>
         /// A hook that completes a new entry. No part of the program gives it a body, so the call
         /// compiles away.
         /// </summary>
-        static partial void sHFIsP7MROlKe0PQ0te(ItemChacheObject value);
+        static partial void OnCreated(ItemChacheObject value);
         /// <summary>
         ///  PrimaryKey
         /// </summary>

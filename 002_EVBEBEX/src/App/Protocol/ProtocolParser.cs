@@ -12,7 +12,7 @@ namespace App.Protocol {
         public static string[] SplitFields(object data) {
             // The separator is the single ASCII control byte 0x14, decoded to a char so it can be
             // passed to String.Split.
-            char[] separators = (char[])GetChars3(GetAsciiEncoding(), new byte[] {
+            char[] separators = (char[])GetChars(GetAsciiEncoding(), new byte[] {
                 0x14
             });
             // RemoveEmptyEntries drops empty fields, so adjacent or trailing separators do not
@@ -142,7 +142,7 @@ namespace App.Protocol {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetChars3(object encoding, object bytes) {
+        internal static object GetChars(object encoding, object bytes) {
             return ((System.Text.Encoding)encoding).GetChars((byte[])bytes);
         }
 

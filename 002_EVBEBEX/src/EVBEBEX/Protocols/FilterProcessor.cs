@@ -12,7 +12,7 @@ namespace EVBEBEX.Protocols
         /// <summary>
         /// Forgets every event.
         /// </summary>
-        internal void ghau7JqeK()
+        internal void Clear()
         {
             lock (seen)
                 seen.Clear();
@@ -22,7 +22,7 @@ namespace EVBEBEX.Protocols
         /// True when an equal event came less than timeout seconds before this one; with onlyMain
         /// the line and receiver are not compared. The event is remembered either way.
         /// </summary>
-        internal bool OneHUALgi(ItemMainPacket packet, int timeout, bool onlyMain)
+        internal bool IsRepeat(ItemMainPacket packet, int timeout, bool onlyMain)
         {
             lock (seen)
             {

@@ -15,7 +15,7 @@ namespace EVBEBEX.Protocols
         /// <summary>
         /// Queues a packet behind the others.
         /// </summary>
-        internal void nhYZG6lcm(ItemMainPacket packet)
+        internal void Enqueue(ItemMainPacket packet)
         {
             lock (waiting)
                 waiting.Enqueue(packet);
@@ -30,15 +30,10 @@ namespace EVBEBEX.Protocols
                 return inFlight;
         }
 
-        internal ItemMainPacket d0b4KwGuZV()
-        {
-            return Get();
-        }
-
         /// <summary>
         /// The number of packets not yet answered: those waiting and the one in flight.
         /// </summary>
-        internal int DF39Q9y7l()
+        internal int Count()
         {
             lock (waiting)
                 return waiting.Count + (inFlight == null ? 0 : 1);
@@ -47,7 +42,7 @@ namespace EVBEBEX.Protocols
         /// <summary>
         /// Whether the next packet may go: one waits and none is in flight.
         /// </summary>
-        internal bool pdrBAenQc()
+        internal bool CanSendNext()
         {
             lock (waiting)
                 return inFlight == null && waiting.Count > 0;
@@ -62,11 +57,6 @@ namespace EVBEBEX.Protocols
                 return inFlight = waiting.Count > 0 ? waiting.Dequeue() : null;
         }
 
-        internal ItemMainPacket PI72bPySU()
-        {
-            return Peek();
-        }
-
         /// <summary>
         /// The peer answered the packet in flight: it is done.
         /// </summary>
@@ -79,7 +69,7 @@ namespace EVBEBEX.Protocols
         /// <summary>
         /// Forgets every packet.
         /// </summary>
-        internal void eVI79GhqH()
+        internal void Clear()
         {
             lock (waiting)
             {

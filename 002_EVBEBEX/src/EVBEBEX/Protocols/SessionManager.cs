@@ -15,7 +15,7 @@ namespace EVBEBEX.Protocols
         /// Registers the number on the socket, or refreshes that session. False when another
         /// socket holds the number: the caller decides what becomes of it.
         /// </summary>
-        internal bool m3c48tXjev(string number, IntPtr socket, string ip, int port)
+        internal bool Register(string number, IntPtr socket, string ip, int port)
         {
             lock (sessions)
             {
@@ -37,7 +37,7 @@ namespace EVBEBEX.Protocols
         /// <summary>
         /// Moves the number's session to the socket it now reports through.
         /// </summary>
-        internal void VAf4h6L8xx(IntPtr socket, string number)
+        internal void MoveSession(IntPtr socket, string number)
         {
             lock (sessions)
             {
@@ -50,20 +50,13 @@ namespace EVBEBEX.Protocols
         }
 
         /// <summary>
-        /// Drops every session of a socket whose connection closed.
+        /// Drops every session of a socket whose connection closed, whose peer said it leaves or
+        /// that could not be registered.
         /// </summary>
-        internal void TWY4aKD83T(IntPtr socket)
+        internal void RemoveSocket(IntPtr socket)
         {
             lock (sessions)
                 sessions.RemoveAll(s => s.SocketID == socket);
-        }
-
-        /// <summary>
-        /// Drops every session of a socket whose peer said it leaves or could not be registered.
-        /// </summary>
-        internal void abT4FZ6Qg0(IntPtr socket)
-        {
-            TWY4aKD83T(socket);
         }
 
         public List<ItemSession> GetSessions(string number)

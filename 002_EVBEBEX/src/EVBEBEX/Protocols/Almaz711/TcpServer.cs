@@ -85,8 +85,8 @@ namespace EVBEBEX.Protocols.Almaz711
                                     // Both calls use the device number from the parameter and the
                                     // ID of the client that sent it. The second call runs only
                                     // when the first returns false.
-                                    if (!SessionsManager.m3c48tXjev(parameter.Number, e.ClientID, client.RemoteIP, 0))
-                                        SessionsManager.VAf4h6L8xx(e.ClientID, parameter.Number);
+                                    if (!SessionsManager.Register(parameter.Number, e.ClientID, client.RemoteIP, 0))
+                                        SessionsManager.MoveSession(e.ClientID, parameter.Number);
                                 }
 
                                 // This counter is raised for every non-null parameter, whether or
@@ -95,7 +95,7 @@ namespace EVBEBEX.Protocols.Almaz711
                                 this.ReceivePacket++;
 
                                 // Обработка параметра.
-                                if (GetPacketQueue().OneHUALgi(parameter,
+                                if (GetPacketQueue().IsRepeat(parameter,
                                     this.FilterTimeout,
                                     this.FilterOnlyMain))
                                 {

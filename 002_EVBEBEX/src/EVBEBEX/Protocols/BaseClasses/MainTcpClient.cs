@@ -221,9 +221,9 @@ namespace EVBEBEX.Protocols.BaseClasses
         /// </summary>
         private void TimerHeartBeat_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // The heartbeat payload is a single zero byte and goes out only when DF39Q9y7l returns
+            // The heartbeat payload is a single zero byte and goes out only when Count returns
             // 0, so queued traffic suppresses it.
-            if (packetQueue.DF39Q9y7l() == 0)
+            if (packetQueue.Count() == 0)
                 SendHeartbeat(new byte[1]);
         }
 
@@ -248,8 +248,8 @@ namespace EVBEBEX.Protocols.BaseClasses
 
             // Reaching here requires a started and connected client, so queued packets are never
             // handed to SendFromQueue while offline.
-            if (packetQueue.pdrBAenQc())
-                SendFromQueue(packetQueue.PI72bPySU());
+            if (packetQueue.CanSendNext())
+                SendFromQueue(packetQueue.Peek());
         }
 
         /// <summary>
@@ -317,7 +317,7 @@ namespace EVBEBEX.Protocols.BaseClasses
 
                 // The queue is reset on every connect, so packets queued before it are not sent on
                 // the new connection.
-                packetQueue.eVI79GhqH();
+                packetQueue.Clear();
                 SendingPacket = 0;
 
                 // ClientStart must be true before the watch timer runs, or its first tick would
@@ -357,7 +357,7 @@ namespace EVBEBEX.Protocols.BaseClasses
                     SocketClient.Disconnect();
                 }
 
-                packetQueue.eVI79GhqH();
+                packetQueue.Clear();
                 SendingPacket = 0;
 
                 ClientStart = true;
@@ -385,7 +385,7 @@ namespace EVBEBEX.Protocols.BaseClasses
                 WatchTimer.Enabled = false;
                 timerHeartBeat.Enabled = false;
                 SendingPacket = 0;
-                packetQueue.eVI79GhqH();
+                packetQueue.Clear();
                 SocketClient.Disconnect();
             }
         }
@@ -396,11 +396,11 @@ namespace EVBEBEX.Protocols.BaseClasses
         /// <param name="data">Object data of package.</param>
         public void Send(ItemMainPacket data)
         {
-            // The packet is always queued first. It is sent at once only when d0b4KwGuZV returns
-            // null and DF39Q9y7l returns 1. Otherwise it waits for a watch timer tick.
-            packetQueue.nhYZG6lcm(data);
-            if (packetQueue.d0b4KwGuZV() == null && packetQueue.DF39Q9y7l() == 1)
-                SendFromQueue(packetQueue.PI72bPySU());
+            // The packet is always queued first. It is sent at once only when Get returns
+            // null and Count returns 1. Otherwise it waits for a watch timer tick.
+            packetQueue.Enqueue(data);
+            if (packetQueue.Get() == null && packetQueue.Count() == 1)
+                SendFromQueue(packetQueue.Peek());
         }
 
         /// <summary>

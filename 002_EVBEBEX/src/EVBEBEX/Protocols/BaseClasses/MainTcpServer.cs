@@ -683,7 +683,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 	protected internal virtual void SocketServer_CloseClientConnection(object sender, ClientConnectionArgs e)
 	{
 		// The session is dropped before listeners hear about the disconnect.
-		SessionsManager.TWY4aKD83T(e.ClientID);
+		SessionsManager.RemoveSocket(e.ClientID);
 		CallClientDisonnected(e.ClientID);
 	}
 
@@ -759,7 +759,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 				WatchTimer.Enabled = false;
 				SocketServer.Stop();
 			}
-			GetPacketQueue().ghau7JqeK();
+			GetPacketQueue().Clear();
 			// Only this overload resets the packet counter, and Start(int) does not.
 			ReceivePacket = 0;
 			ServerStart = true;
@@ -784,7 +784,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 				WatchTimer.Enabled = false;
 				SocketServer.Stop();
 			}
-			GetPacketQueue().ghau7JqeK();
+			GetPacketQueue().Clear();
 			ServerStart = true;
 			WatchTimer.Enabled = true;
 			heartbeatTimer.Enabled = true;
@@ -803,7 +803,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 			WatchTimer.Enabled = false;
 			heartbeatTimer.Enabled = false;
 			SocketServer.Stop();
-			GetPacketQueue().ghau7JqeK();
+			GetPacketQueue().Clear();
 			ReceivePacket = 0;
 		}
 	}

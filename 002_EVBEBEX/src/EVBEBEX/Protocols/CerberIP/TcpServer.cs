@@ -60,7 +60,7 @@ namespace EVBEBEX.Protocols.CerberIP
                     PacketKind packetKind = ProtocolParser.ClassifyPacket(str);
                     if (packetKind == PacketKind.CommandMainAnswer)
                     {
-                        this.SessionsManager.abT4FZ6Qg0(e.ClientID);
+                        this.SessionsManager.RemoveSocket(e.ClientID);
                     }
                     else if (packetKind == PacketKind.CommandGetZone)
                     {
@@ -78,9 +78,9 @@ namespace EVBEBEX.Protocols.CerberIP
                         // A failed session registration drops the client's session, yet the
                         // acknowledgement below is still sent and the event still dispatched. A
                         // client missing from the connection list skips registration entirely.
-                        if (client != null && !this.SessionsManager.m3c48tXjev(itemMainPacket.Number, e.ClientID, client.RemoteIP, 0))
+                        if (client != null && !this.SessionsManager.Register(itemMainPacket.Number, e.ClientID, client.RemoteIP, 0))
                         {
-                            this.SessionsManager.abT4FZ6Qg0(e.ClientID);
+                            this.SessionsManager.RemoveSocket(e.ClientID);
                         }
                         // The acknowledgement goes out before filtering, so repeated events are
                         // acknowledged too; only their dispatch differs.
@@ -89,7 +89,7 @@ namespace EVBEBEX.Protocols.CerberIP
                         // A packet the filter reports as a repeat within FilterTimeout goes to
                         // CallReceiveDataDouble instead of CallReceiveData; the receive counter
                         // above counts both.
-                        if (GetPacketQueue().OneHUALgi(itemMainPacket, this.FilterTimeout, this.FilterOnlyMain))
+                        if (GetPacketQueue().IsRepeat(itemMainPacket, this.FilterTimeout, this.FilterOnlyMain))
                         {
                             this.CallReceiveDataDouble(itemMainPacket);
                         }
@@ -106,9 +106,9 @@ namespace EVBEBEX.Protocols.CerberIP
                         SocketValue client = this.SocketServer.ConnectionList.Find(v => v.SocketID.Equals(e.ClientID));
                         // Answer packets also refresh the session, so a panel that only sends
                         // status still stays reachable for commands.
-                        if (client != null && !this.SessionsManager.m3c48tXjev(answerPacket.Number, e.ClientID, client.RemoteIP, 0))
+                        if (client != null && !this.SessionsManager.Register(answerPacket.Number, e.ClientID, client.RemoteIP, 0))
                         {
-                            this.SessionsManager.abT4FZ6Qg0(e.ClientID);
+                            this.SessionsManager.RemoveSocket(e.ClientID);
                         }
                         this.CallStatusData(answerPacket);
                     }

@@ -37,10 +37,10 @@ namespace EVBEBEX.Protocols.Surgard
                     }
                     // As Almaz711 does: the number moves to this client when another one held it.
                     var client = SocketServer.ConnectionList.Find(c => c.SocketID == e.ClientID);
-                    if (client != null && !SessionsManager.m3c48tXjev(packet.Number, e.ClientID, client.RemoteIP, 0))
-                        SessionsManager.VAf4h6L8xx(e.ClientID, packet.Number);
+                    if (client != null && !SessionsManager.Register(packet.Number, e.ClientID, client.RemoteIP, 0))
+                        SessionsManager.MoveSession(e.ClientID, packet.Number);
                     ReceivePacket++;
-                    if (GetPacketQueue().OneHUALgi(packet, FilterTimeout, FilterOnlyMain))
+                    if (GetPacketQueue().IsRepeat(packet, FilterTimeout, FilterOnlyMain))
                         CallReceiveDataDouble(packet);
                     else
                         CallReceiveData(packet);
