@@ -10,7 +10,7 @@ namespace CYSANIX.ComputerProperties.Hardware
         /// </summary>
         public string SerialNumber { get; internal set; } = string.Empty;
         /// <summary>
-        /// Disk device name
+        /// Disk model
         /// </summary>
         public string Model { get; internal set; } = string.Empty;
         /// <summary>

@@ -34,7 +34,7 @@ namespace CYSANIX.ComputerProperties.Hardware
                     // null and is queried again on the next call.
                     foreach (var o in baseboardSearcher.Get())
                     {
-                        Manufacturer = ((ManagementObject)o)["Manufacturer"]?.ToString();
+                        Manufacturer = o["Manufacturer"]?.ToString();
                     }
                 }
                 catch (Exception)
@@ -57,7 +57,7 @@ namespace CYSANIX.ComputerProperties.Hardware
                 {
                     foreach (var o in baseboardSearcher.Get())
                     {
-                        Model = ((ManagementObject)o)["Model"]?.ToString();
+                        Model = o["Model"]?.ToString();
                     }
                 }
                 catch (Exception)
@@ -80,7 +80,7 @@ namespace CYSANIX.ComputerProperties.Hardware
                 {
                     foreach (var o in baseboardSearcher.Get())
                     {
-                        Product = ((ManagementObject)o)["Product"]?.ToString();
+                        Product = o["Product"]?.ToString();
                     }
                 }
                 catch (Exception)
@@ -104,7 +104,7 @@ namespace CYSANIX.ComputerProperties.Hardware
                     // RevisionNumber comes from Win32_MotherboardDevice, not Win32_BaseBoard.
                     foreach (var o in motherboardSearcher.Get())
                     {
-                        RevisionNumber = ((ManagementObject)o)["RevisionNumber"]?.ToString();
+                        RevisionNumber = o["RevisionNumber"]?.ToString();
                     }
                 }
                 catch (Exception)
@@ -129,7 +129,7 @@ namespace CYSANIX.ComputerProperties.Hardware
                     {
                         // Part of the computer identifier, so a change here changes the
                         // identifier.
-                        Serial = ((ManagementObject)o)["SerialNumber"]?.ToString();
+                        Serial = o["SerialNumber"]?.ToString();
                     }
                 }
                 catch (Exception)
