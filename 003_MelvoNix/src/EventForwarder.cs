@@ -71,12 +71,12 @@ namespace MelvoNix
         /// <summary>
         /// Flag 1-Primario Ativo 2-Secundario Ativo
         /// </summary>
-        private int _lk = 0;
+        private int _activeClient = 0;
 
         /// <summary>
         /// Erros do Cliente ativo
         /// </summary>
-        private int _co = 0;
+        private int _clientErrors = 0;
 
         private EventForwarder()
         {
@@ -100,7 +100,7 @@ namespace MelvoNix
             _timmerProcess = new System.Timers.Timer();
 
             // The primary starts as the active link before either client reports a status.
-            _lk = 1;
+            _activeClient = 1;
 
             setting.ChangeSetting += ChangeSetting;
 
@@ -119,7 +119,7 @@ namespace MelvoNix
             client2.Connect(setting.SurgardDouble, setting.SurgardDoublePort);
 
             _timmerAutoSend.Elapsed += AutoSendEvents;
-            // Auto-send check every 10 s. Buffer draining at line 131 runs every 200 ms.
+            // Auto-send check every 10 s. Buffer draining (SendBufferRequest) runs every 200 ms.
             _timmerAutoSend.Interval = new TimeSpan(0, 0, 10).TotalMilliseconds;
             _timmerAutoSend.Enabled = true;
 
@@ -130,22 +130,22 @@ namespace MelvoNix
 
         private void SendBufferRequest(object o, ElapsedEventArgs s)
         {
-            // Sending is driven by a 200 ms timer, and only the active link (_lk) is used. If that
+            // Sending is driven by a 200 ms timer, and only the active link (_activeClient) is used. If that
             // link is down, the tick returns before GetToSend, so the buffered packet waits
             // instead of going to the other receiver.
-            if (_lk == 1 && client1.IsClientConnected == false)
+            if (_activeClient == 1 && client1.IsClientConnected == false)
                 return;
 
-            if (_lk == 2 && client2.IsClientConnected == false)
+            if (_activeClient == 2 && client2.IsClientConnected == false)
                 return;
 
-            BufferData buffer = (BufferData)PrivateBuffer.GetToSend();
+            BufferData buffer = PrivateBuffer.GetToSend();
             if (buffer == null)
                 return;
 
             // A buffered item whose thread no longer exists cannot be prefixed. Marking it
             // successed drops it from the buffer, so it does not come back on every tick.
-            ItemThread thread = (ItemThread)threads.Get(buffer.ThreadIndex);
+            ItemThread thread = threads.Get(buffer.ThreadIndex);
 
             if (thread != null)
             {
@@ -154,7 +154,7 @@ namespace MelvoNix
                 // reports the send.
                 packet.IndexKey = buffer.Index;
 
-                if (_lk == 1)
+                if (_activeClient == 1)
                     client1.Send(packet);
                 else
                     client2.Send(packet);
@@ -203,22 +203,22 @@ namespace MelvoNix
             // backup is healthy.
             if (s == ClientStatus.Connect)
             {
-                if (_lk != 1)
-                    _lk = 1;
-                _co = 0;
+                if (_activeClient != 1)
+                    _activeClient = 1;
+                _clientErrors = 0;
                 return;
             }
 
             // Failures count only while client1 is the active link. The fourth consecutive
             // non-connected status (counter above 3) moves sending to client2 and clears the
             // counter.
-            if (_lk == 1)
+            if (_activeClient == 1)
             {
-                _co++;
-                if (_co > 3)
+                _clientErrors++;
+                if (_clientErrors > 3)
                 {
-                    _lk = 2;
-                    _co = 0;
+                    _activeClient = 2;
+                    _clientErrors = 0;
                 }
             }
         }
@@ -230,20 +230,20 @@ namespace MelvoNix
                 // A backup connection does not claim the link. It only clears the error count when
                 // the backup is already active, so sending returns to the backup only through
                 // failover from the primary.
-                if (_lk == 2)
-                    _co = 0;
+                if (_activeClient == 2)
+                    _clientErrors = 0;
                 return;
             }
 
             // Mirror of the primary rule: four consecutive failures on the active backup switch
             // back to client1.
-            if (_lk == 2)
+            if (_activeClient == 2)
             {
-                _co++;
-                if (_co > 3)
+                _clientErrors++;
+                if (_clientErrors > 3)
                 {
-                    _lk = 1;
-                    _co = 0;
+                    _activeClient = 1;
+                    _clientErrors = 0;
                 }
             }
         }
@@ -264,7 +264,7 @@ namespace MelvoNix
         private void ThreadStatus(object o, ThreadManager.ThreadStatusArgs s)
         {
             ItemThread item = null;
-            item = (ItemThread)threads.Get(s.ThreadIndex);
+            item = threads.Get(s.ThreadIndex);
             if (item == null)
                 return;
             logger.WriteLog(string.Concat("Thread index", s.ThreadIndex, ", nome: ", item.Name, ", Status: ", s.ThreadStatus));
@@ -276,7 +276,7 @@ namespace MelvoNix
             ItemThread itemThread = null;
             ItemEvent itemEvent = null;
 
-            itemThread = (ItemThread)threads.Get(s.ThreadIndex);
+            itemThread = threads.Get(s.ThreadIndex);
             if (itemThread == null)
                 return;
 
@@ -286,7 +286,7 @@ namespace MelvoNix
 
             // Events whose code has no template are dropped silently, with no log and no list
             // update.
-            itemTemplate = (ItemTemplate)templates.GetTemplate(itemEvent.Code);
+            itemTemplate = templates.GetTemplate(itemEvent.Code);
             if (itemTemplate == null)
                 return;
 
@@ -294,9 +294,9 @@ namespace MelvoNix
 
             // The receive notice is buffered before the event is added to the list, so it goes out
             // even if Add rejects the event.
-            GeneratEvent(itemThread.Index, (string)itemEvent.Number, ItemTemplate.EventsType.ReceiveEvent);
+            GeneratEvent(itemThread.Index, itemEvent.Number, ItemTemplate.EventsType.ReceiveEvent);
 
-            itemEvent = (ItemEvent)events.Add(itemEvent);
+            itemEvent = events.Add(itemEvent);
 
             // A null result from Add skips the auto-send branch. AddEventList is still raised,
             // with a null NewEvent.
@@ -327,7 +327,7 @@ namespace MelvoNix
         {
             ItemEvent itemEvent = null;
 
-            itemEvent = (ItemEvent)events.GetEvent(index);
+            itemEvent = events.GetEvent(index);
             if (itemEvent == null)
                 return;
 
@@ -353,16 +353,16 @@ namespace MelvoNix
             ItemEvent itemEvent = null;
             ItemThread itemThread = null;
 
-            itemEvent = (ItemEvent)events.GetEvent(index);
+            itemEvent = events.GetEvent(index);
             if (itemEvent == null)
                 return;
 
-            itemThread = (ItemThread)threads.Get(itemEvent.ThreadIndex);
+            itemThread = threads.Get(itemEvent.ThreadIndex);
 
             // The cancel notice is buffered only when the event's thread still exists. The event
             // is deleted and logged either way.
             if (itemThread != null)
-                GeneratEvent(itemThread.Index, (string)itemEvent.Number, ItemTemplate.EventsType.CancleEvent);
+                GeneratEvent(itemThread.Index, itemEvent.Number, ItemTemplate.EventsType.CancleEvent);
 
             logger.WriteLog(string.Concat("Cancelando Evento ", itemEvent.Number, " do Objeto ", itemEvent.ThreadIndex.ToString()));
 
@@ -381,14 +381,14 @@ namespace MelvoNix
             ItemEvent itemEvent = null;
             ItemThread itemThread = null;
 
-            itemEvent = (ItemEvent)events.GetEvent(index);
+            itemEvent = events.GetEvent(index);
             if (itemEvent == null)
                 return;
 
-            itemThread = (ItemThread)threads.Get(itemEvent.ThreadIndex);
+            itemThread = threads.Get(itemEvent.ThreadIndex);
 
             if (itemThread != null)
-                GeneratEvent(itemThread.Index, (string)itemEvent.Number, ItemTemplate.EventsType.CancleEvent);
+                GeneratEvent(itemThread.Index, itemEvent.Number, ItemTemplate.EventsType.CancleEvent);
 
             logger.WriteLog(string.Concat("Cancelando Evento ", itemEvent.Number, " do Objeto ", itemEvent.ThreadIndex.ToString()));
 
@@ -425,48 +425,48 @@ namespace MelvoNix
         /// <param name="type"></param>
         public void GeneratEvent(int thread_ind, string object_number, ItemTemplate.EventsType type)
         {
-            string thread_number;
-            string thread_zone;
-            string thread_section;
+            string code;
+            string zone;
+            string section;
 
             // Defaults for alarm types. Receive and cancel notices widen the zone to four digits.
-            thread_section = "0000";
-            thread_zone = "000";
+            section = "0000";
+            zone = "000";
 
             switch (type)
             {
                 case ItemTemplate.EventsType.AlarmButton:
-                    thread_number = setting.CodeHandAlarmButton;
+                    code = setting.CodeHandAlarmButton;
                     break;
                 case ItemTemplate.EventsType.Alarm:
-                    thread_number = setting.CodeHandAlarm;
+                    code = setting.CodeHandAlarm;
                     break;
                 case ItemTemplate.EventsType.Fire:
-                    thread_number = setting.CodeHandAlarmFire;
+                    code = setting.CodeHandAlarmFire;
                     break;
                 case ItemTemplate.EventsType.ReceiveEvent:
-                    thread_number = setting.CodeEventReceive;
-                    thread_zone = "0000";
+                    code = setting.CodeEventReceive;
+                    zone = "0000";
                     break;
                 case ItemTemplate.EventsType.CancleEvent:
-                    thread_number = setting.CodeEventCancle;
-                    thread_zone = "0000";
+                    code = setting.CodeEventCancle;
+                    zone = "0000";
                     break;
                 default:
-                    thread_number = setting.CodeHandAlarm;
+                    code = setting.CodeHandAlarm;
                     break;
             }
 
             // A buffer index of -1 marks this as a generated notice with no list entry behind it.
-            PrivateBuffer.Add(new BufferData(thread_ind, -1, object_number, thread_number, thread_section, thread_zone));
+            PrivateBuffer.Add(new BufferData(thread_ind, -1, object_number, code, section, zone));
         }
 
         public string GetObjectName(string number, int thr_receiver)
         {
-            ItemThread itemThread = (ItemThread)threads.Get(thr_receiver);
+            ItemThread itemThread = threads.Get(thr_receiver);
 
             if (itemThread != null)
-                return integrator.GetName(number, (int)itemThread.Prefix);
+                return integrator.GetName(number, itemThread.Prefix);
             else
                 return string.Empty;
         }

@@ -20,7 +20,7 @@ namespace MelvoNix
         {
             event_db = new DbEvents(PathCheck.PathData, "events.db", SynchronousType.OFF, JournalMode.WAL, true);
             ListEvents = new List<ItemEvent>();
-            // This lock guards the first empty list, but line 25 swaps in a new object, so later
+            // This lock guards the first empty list, but the assignment below swaps in a new object, so later
             // locks use the list returned by GetTable.
             lock (ListEvents)
             {
@@ -84,7 +84,7 @@ namespace MelvoNix
             // record as the database gives it back.
             index = this.event_db.Insert(value);
 
-            if (index != -1) event_item = (ItemEvent)this.event_db.GetItem(index);
+            if (index != -1) event_item = this.event_db.GetItem(index);
 
             if (index != -1 && event_item != null)
             {
@@ -139,7 +139,7 @@ namespace MelvoNix
 
                 // The matches are copied to an array because removing from ListEvents while
                 // enumerating it would throw.
-                event_items = (ItemEvent[])ListEvents.FindAll(
+                event_items = ListEvents.FindAll(
                     delegate (ItemEvent o)
                     {
                         return o.ThreadIndex == thread_ind && o.Number.Equals(number);

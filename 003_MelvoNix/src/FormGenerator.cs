@@ -24,11 +24,8 @@ namespace MelvoNix
             // mantener este formulario a la vista
             this.TopMost = SettingManager.Instance.WindowToTop;
 
-            // Get a handle to the form
-            IntPtr Handle = this.Handle;
-
             // anular en entrada de alt-tab list
-            HideFromAltTab(Handle);
+            HideFromAltTab(this.Handle);
 
             InitializeComponent();
         }

@@ -65,12 +65,12 @@ namespace MelvoNix
             catch { }
         }
 
-        System.Threading.Thread t1;
+        System.Threading.Thread listLoadThread;
         /// <summary>
         /// The sort column. It starts at 1, the time column, because column 0 is the hidden index
         /// column with width 0.
         /// </summary>
-        int cstate = 1;
+        int sortColumn = 1;
         int cindex = -1;
 
         private EventForwarder forwarder = EventForwarder.Instance;
@@ -111,7 +111,7 @@ namespace MelvoNix
             PlaySound();
         }
 
-        private  void onConnnectEvent(object s, EventArgs a)
+        private  void onRefreshEventList(object s, EventArgs a)
         {
             // -1 means no selection to restore.
             StartListLoad(forwarder.events.ListEvents, listView1.SelectedItems.Count > 0 ? int.Parse(listView1.SelectedItems[0].SubItems[0].Text) : -1);
@@ -119,7 +119,7 @@ namespace MelvoNix
 
         private void Forwarder_RefreshEventList(object s, EventArgs e)
         {
-            SafeCall(new Action(() => onConnnectEvent(s, e)));
+            SafeCall(new Action(() => onRefreshEventList(s, e)));
         }
 
         private void Forwarder_AddEventList(object s, EventForwarder.ReceiveEventArgs e)
@@ -148,15 +148,15 @@ namespace MelvoNix
 
         private void StartListLoad(List<ItemEvent> listm, int ind = -1)
         {
-            if (t1 != null)
+            if (listLoadThread != null)
             {
                 // A load still running is stopped, so a newer snapshot replaces it and two
                 // rebuilds never fill the list in turn.
-                t1.Abort();
+                listLoadThread.Abort();
             }
 
-            t1 = new System.Threading.Thread(() => ListLoad_Thread(listm, ind));
-            t1.Start();
+            listLoadThread = new System.Threading.Thread(() => ListLoad_Thread(listm, ind));
+            listLoadThread.Start();
         }
 
 
@@ -222,9 +222,9 @@ namespace MelvoNix
                 listView1.Items.AddRange(list.ToArray());
                 listView1.EndUpdate();
                 listView1.Sort();
-                // The comparer is set after Sort, using the column in cstate and the current
+                // The comparer is set after Sort, using the column in sortColumn and the current
                 // order.
-                listView1.ListViewItemSorter = new ListViewItemComparer(cstate, listView1.Sorting);
+                listView1.ListViewItemSorter = new ListViewItemComparer(sortColumn, listView1.Sorting);
             }));
 
             // This restores the selection by event index after the rebuild, because Clear drops
@@ -417,14 +417,14 @@ namespace MelvoNix
 
             List<ListViewItem> ListStatusItems = new List<ListViewItem>();
 
-            bool GMS1Status = forwarder.integrator.KobraStatus == Kobra8Integrator.ConnectionStatus.Connect;
-            ListStatusItems.Add(AddStatusItem(MessageConst.Status_GMS1, (GMS1Status) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting, (GMS1Status) ? Color.DarkGreen : Color.Red));
+            bool kobraConnected = forwarder.integrator.KobraStatus == Kobra8Integrator.ConnectionStatus.Connect;
+            ListStatusItems.Add(AddStatusItem(MessageConst.Status_Kobra8, (kobraConnected) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting, (kobraConnected) ? Color.DarkGreen : Color.Red));
 
-            bool Client1Status = forwarder.client1.IsClientConnected;
-            ListStatusItems.Add(AddStatusItem(MessageConst.Status_Client1, (Client1Status) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting, (Client1Status) ? Color.DarkGreen : Color.Red));
+            bool mainConnected = forwarder.client1.IsClientConnected;
+            ListStatusItems.Add(AddStatusItem(MessageConst.Status_Client1, (mainConnected) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting, (mainConnected) ? Color.DarkGreen : Color.Red));
 
-            bool GMS2Status = forwarder.client2.IsClientConnected;
-            ListStatusItems.Add(AddStatusItem(MessageConst.Status_GMS2, (GMS2Status) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting, (GMS2Status) ? Color.DarkGreen : Color.Red));
+            bool backupConnected = forwarder.client2.IsClientConnected;
+            ListStatusItems.Add(AddStatusItem(MessageConst.Status_Client2, (backupConnected) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting, (backupConnected) ? Color.DarkGreen : Color.Red));
 
             // A snapshot of the thread list, so its length cannot change during the loop.
             ItemThread[] threads = forwarder.threads.ListThreads.ToArray();
@@ -433,9 +433,9 @@ namespace MelvoNix
             for (int i = 0; i < threads.Length; i++)
             {
                 var temp = threads[i];
-                bool IS = forwarder.threads.GetListenStatus(temp.Index);
+                bool listening = forwarder.threads.GetListenStatus(temp.Index);
 
-                ListStatusItems.Add(AddStatusItem(string.Format(MessageConst.Status_GMS_Num, temp.Name, temp.Port, temp.Prefix.ToString()), ((IS) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting), (IS) ? Color.DarkGreen : Color.Red));
+                ListStatusItems.Add(AddStatusItem(string.Format(MessageConst.Status_Channel, temp.Name, temp.Port, temp.Prefix.ToString()), ((listening) ? MessageConst.Status_Connecting : MessageConst.Status_Disconnecting), (listening) ? Color.DarkGreen : Color.Red));
             }
 
             SafeCall(listView2, new Action(() => {
@@ -521,7 +521,7 @@ namespace MelvoNix
         {
             // Clicking the current sort column flips the order. Clicking a new column makes it the
             // sort column in ascending order.
-            if (e.Column == cstate || e.Column == -1)
+            if (e.Column == sortColumn || e.Column == -1)
             {
                 if (listView1.Sorting != SortOrder.Ascending)
                     listView1.Sorting = SortOrder.Ascending;
@@ -530,7 +530,7 @@ namespace MelvoNix
             }
             else
             {
-                cstate = e.Column;
+                sortColumn = e.Column;
                 listView1.Sorting = SortOrder.Ascending;
             }
             listView1.Sort();

@@ -14,10 +14,10 @@ namespace MelvoNix
         public static string EventOld;
         public static string EventCancleObj;
         public static string EventCancleAll;
-        public static string Status_GMS1;
+        public static string Status_Kobra8;
         public static string Status_Client1;
-        public static string Status_GMS2;
-        public static string Status_GMS_Num;
+        public static string Status_Client2;
+        public static string Status_Channel;
         public static string Status_Connecting;
         public static string Status_Disconnecting;
         public static string StopMessage;
@@ -39,10 +39,10 @@ namespace MelvoNix
             EventCancleAll = "ÐžÑ‚Ð¼ÐµÐ½ÐµÐ½Ñ‹ Ð²ÑÐµ ÑÐ¾Ð±Ñ‹Ñ‚Ð¸Ñ Ð¿Ð¾ Ð¾Ð±ÑŠÐµÐºÑ‚Ñƒ";
             // The status tab: the Kobra-8 server, the main and backup Surgard receivers, then one
             // line per channel with its name, port and prefix.
-            Status_GMS1 = "Сервер Кобра-8";
+            Status_Kobra8 = "Сервер Кобра-8";
             Status_Client1 = "Основной приёмник Surgard";
-            Status_GMS2 = "Резервный приёмник Surgard";
-            Status_GMS_Num = "Канал {0}, порт {1}, префикс {2}";
+            Status_Client2 = "Резервный приёмник Surgard";
+            Status_Channel = "Канал {0}, порт {1}, префикс {2}";
             Status_Connecting = "На связи";
             Status_Disconnecting = "Нет связи";
             StopMessage = "Закрыть программу? Приём и пересылка событий прекратятся.";

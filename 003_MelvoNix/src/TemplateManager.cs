@@ -43,7 +43,7 @@ namespace MelvoNix {
             // Re-reads the stored row by its new index so the cached item matches the database
             // copy; an insert that succeeded but cannot be read back still returns false and is
             // not cached.
-            itmp = (ItemTemplate )DbTemplate.GetItem(ind);
+            itmp = DbTemplate.GetItem(ind);
 
             if(itmp != null) {
                 lock(ListTenmplate)

@@ -50,11 +50,11 @@ namespace MelvoNix
 
         private object oSync;
 
-        private DbThread XSQL;
+        private DbThread threadDatabase;
 
         public ThreadManager()
         {
-            XSQL = new DbThread(PathCheck.PathData, "Surgard03.dblite", SynchronousType.NORMAL, JournalMode.Memory, true);
+            threadDatabase = new DbThread(PathCheck.PathData, "Surgard03.dblite", SynchronousType.NORMAL, JournalMode.Memory, true);
 
             ListThreads = new List<ItemThread>();
 
@@ -66,7 +66,7 @@ namespace MelvoNix
 
             mReceiveEventHandler = TcpServerOnReceiveEvent;
 
-            ListThreads = XSQL.GetTable();
+            ListThreads = threadDatabase.GetTable();
 
             // Servers start on a background task after a short pause, so the constructor returns
             // first and the caller can subscribe to ReceiveEvent and ThreadStatus before any
@@ -106,8 +106,6 @@ namespace MelvoNix
             tcpServer.ServerStatus += mServerStatusHandler;
             tcpServer.ReceiveData += mReceiveEventHandler;
 
-            var result = tcpServer;
-
             lock (oSync)
                 mListTcpServers.Add(tcpServer);
 
@@ -116,7 +114,7 @@ namespace MelvoNix
                 tcpServer.Start();
             }
 
-            return result;
+            return tcpServer;
         }
 
         private void UpdateSurgardTcp(ItemThread param)
@@ -126,7 +124,7 @@ namespace MelvoNix
             {
                 // Servers are matched to channels by Tag, which holds the channel's stored Index.
                 // If no server matches, nothing is stopped or started.
-                tcpServer = mListTcpServers.Find(o => (int)o.Tag == param.Index);
+                tcpServer = mListTcpServers.Find(o => o.Tag == param.Index);
 
                 // Stops before restarting so the server can rebind to the possibly changed port.
                 tcpServer?.Stop();
@@ -139,7 +137,7 @@ namespace MelvoNix
             TcpServer tcpServer;
             lock (oSync)
             {
-                tcpServer = mListTcpServers.Find(o => (int)o.Tag == index);
+                tcpServer = mListTcpServers.Find(o => o.Tag == index);
 
                 if (tcpServer != null)
                 {
@@ -151,20 +149,20 @@ namespace MelvoNix
 
         private void TcpServerOnReceiveEvent(object sender, ItemMainPacket e)
         {
-            var form = sender as TcpServer;
+            var server = sender as TcpServer;
 
             // Only servers tagged with a positive channel index are forwarded, so ThreadIndex in
             // the raised event always names a stored channel.
-            if (form?.Tag > 0) 
-                ReceiveEvent?.Invoke(this, new ReceiveEventArgs {ThreadIndex = form.Tag, EventPacket = e});
+            if (server?.Tag > 0) 
+                ReceiveEvent?.Invoke(this, new ReceiveEventArgs {ThreadIndex = server.Tag, EventPacket = e});
         }
 
         private void TcpServerStatus(object sender, ServerStatus e)
         {
-            var form = sender as TcpServer;
+            var server = sender as TcpServer;
 
-            if (form?.Tag > 0)
-                ThreadStatus?.Invoke(this, new ThreadStatusArgs {ThreadIndex = form.Tag, ThreadStatus = e});
+            if (server?.Tag > 0)
+                ThreadStatus?.Invoke(this, new ThreadStatusArgs {ThreadIndex = server.Tag, ThreadStatus = e});
         }
 
         #region Public Method
@@ -225,14 +223,14 @@ namespace MelvoNix
                         Prefix = prefix
                     };
                     
-                    var index = XSQL.Insert(addValue);
+                    var index = threadDatabase.Insert(addValue);
 
                     // Insert returns the new row index, which is positive only on success. The
                     // item is reloaded so the in-memory copy carries the stored Index used as the
                     // server Tag.
                     if (index > 0)
                     {
-                        addValue = (ItemThread)XSQL.GetItem(index);
+                        addValue = threadDatabase.GetItem(index);
                     }
                     else
                     {
@@ -281,7 +279,7 @@ namespace MelvoNix
                     editValue.Prefix = prefix;
 
                     // The server is restarted only when the database update reports success.
-                    if (XSQL.Update(editValue))
+                    if (threadDatabase.Update(editValue))
                     {
                         UpdateSurgardTcp(editValue);
                         OnThreadsListUpdate();
@@ -306,7 +304,7 @@ namespace MelvoNix
             // removed in that order.
             if (deleteValue != null)
             {
-                XSQL.Delete(index);
+                threadDatabase.Delete(index);
                 lock (oSync)
                     ListThreads.Remove(deleteValue);
                 DeleteSurgardTcp(index);

@@ -85,8 +85,6 @@ namespace MelvoNix.Database
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ItemEvent GetItem(int index)
         {
-            ItemEvent TempEvent;
-
             var SQLiteReader = ExecuteSelect(
                 $@"SELECT * FROM {TableEvents.TName} WHERE {TableEvents.Index.ColumnName} = @{TableEvents.Index.ColumnName}",
                 new Dictionary<string, dynamic>
@@ -97,7 +95,7 @@ namespace MelvoNix.Database
             using (SQLiteReader)
                 while (SQLiteReader.Read())
                 {
-                    TempEvent = new ItemEvent
+                    return new ItemEvent
                     {
                         Index = int.Parse(SQLiteReader[TableEvents.Index.ColumnName].ToString()),
                         ThreadIndex = int.Parse(SQLiteReader[TableEvents.ThreadIndex.ColumnName].ToString()),
@@ -107,8 +105,6 @@ namespace MelvoNix.Database
                         Section = SQLiteReader[TableEvents.Section.ColumnName].ToString(),
                         Zone = SQLiteReader[TableEvents.Zone.ColumnName].ToString()
                     };
-
-                    return TempEvent;
                 }
 
             // Reached only when no row has this index; callers must handle null.

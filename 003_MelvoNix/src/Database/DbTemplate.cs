@@ -82,9 +82,7 @@ namespace MelvoNix.Database
 
             // Index is left out of the parameters, so its value is whatever the database assigns;
             // the result is whatever ExecuteInsert returns.
-            int res = base.ExecuteInsert(TableTemplate.TName, param);
-
-            return res;
+            return base.ExecuteInsert(TableTemplate.TName, param);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -112,10 +110,8 @@ namespace MelvoNix.Database
         {
             // A row is deleted by its Index only; the bool result comes straight from
             // ExecuteNonQuery.
-            bool res = base.ExecuteNonQuery(StringTable.GetString(10596) + TableTemplate.TName + StringTable.GetString(10624),
+            return base.ExecuteNonQuery(StringTable.GetString(10596) + TableTemplate.TName + StringTable.GetString(10624),
                 new Dictionary<string, object> { { TableTemplate.Index.ColumnName, index } });
-
-            return res;
         }
 
         public class TableTemplate : DatabaseStructure
