@@ -17,49 +17,49 @@ namespace Formatting
             return package.Concat(end).ToArray();
         }
 
-        public static string FormatHashed560(object first, object second)
+        public static string FormatEventAck(object first, object second)
         {
             // Unlike the other formatters, these fields are inserted without padding.
             string message = string.Format(StringTable.GetString(560), first, second);
             return AppendCrc(message);
         }
 
-        public static string FormatHashed588(object first, object second)
+        public static string FormatArm(object first, object second)
         {
             // Fields are padded to fixed widths of 8 and 3 before the checksum, so padding affects
             // the CRC.
-            string message = string.Format(StringTable.GetString(588), PadNull(first, 8), PadNull(second, 3));
+            string message = string.Format(StringTable.GetString(588), PadZeros(first, 8), PadZeros(second, 3));
             return AppendCrc(message);
         }
 
-        public static string FormatHashed630(object first, object second, object third)
+        public static string FormatArmSection(object first, object second, object third)
         {
             // Widths here are 8, 2 and 3 in argument order.
-            string message = string.Format(StringTable.GetString(630), PadNull(first, 8), PadNull(second, 2), PadNull(third, 3));
+            string message = string.Format(StringTable.GetString(630), PadZeros(first, 8), PadZeros(second, 2), PadZeros(third, 3));
             return AppendCrc(message);
         }
 
-        public static string FormatHashed674(object first, object second)
+        public static string FormatDisarm(object first, object second)
         {
-            string message = string.Format(StringTable.GetString(674), PadNull(first, 8), PadNull(second, 3));
+            string message = string.Format(StringTable.GetString(674), PadZeros(first, 8), PadZeros(second, 3));
             return AppendCrc(message);
         }
 
-        public static string FormatHashed716(object first, object second, object third)
+        public static string FormatDisarmSection(object first, object second, object third)
         {
-            string message = string.Format(StringTable.GetString(716), PadNull(first, 8), PadNull(second, 2), PadNull(third, 3));
+            string message = string.Format(StringTable.GetString(716), PadZeros(first, 8), PadZeros(second, 2), PadZeros(third, 3));
             return AppendCrc(message);
         }
 
-        public static string FormatHashed760(object first, object second)
+        public static string FormatOutputOn(object first, object second)
         {
-            string message = string.Format(StringTable.GetString(760), PadNull(first, 8), PadNull(second, 3));
+            string message = string.Format(StringTable.GetString(760), PadZeros(first, 8), PadZeros(second, 3));
             return AppendCrc(message);
         }
 
-        public static string FormatHashed802(object first, object second)
+        public static string FormatOutputOff(object first, object second)
         {
-            string message = string.Format(StringTable.GetString(802), PadNull(first, 8), PadNull(second, 3));
+            string message = string.Format(StringTable.GetString(802), PadZeros(first, 8), PadZeros(second, 3));
             return AppendCrc(message);
         }
 
@@ -71,7 +71,7 @@ namespace Formatting
             return string.Concat(message, Crc32Codec.ComputeCrc32Hex(message));
         }
 
-        private static string PadNull(object value, int length)
+        private static string PadZeros(object value, int length)
         {
             // Arguments must be strings; any other type throws InvalidCastException.
             return HelpersMain.NullAdd((string)value, length);

@@ -10,7 +10,7 @@ namespace App.Messages {
 
         private PacketKind kind;
 
-        private string code = string.Empty;
+        private string number = string.Empty;
 
         private string details = string.Empty;
 
@@ -24,12 +24,12 @@ namespace App.Messages {
             kind = newKind;
         }
 
-        public string Code() {
-            return code;
+        public string Number() {
+            return number;
         }
 
-        public void SetCode(string newCode) {
-            code = newCode;
+        public void SetNumber(string newNumber) {
+            number = newNumber;
         }
 
         public string Details() {
@@ -57,17 +57,17 @@ namespace App.Messages {
                 throw new ArgumentException((string)GetResourceText(0x00000382));
             }
             // Answer packets are read at offset 5 here, the zone-packet offset, while the answer
-            // parser reads the zone from offset 2, so the two give different numbers for the same
+            // parser reads the number from offset 2, so the two give different numbers for the same
             // answer packet.
             if (packetType == PacketKind.CommandGetZone || packetType == PacketKind.CommandAnswer) {
                 // A zone or answer packet shorter than 13 characters throws from this slice out of
                 // the constructor.
-                string numberStr = (string)StripNulls(SliceText(data, 5, 8));
+                string numberStr = (string)TrimLeadingZeros(SliceText(data, 5, 8));
 
                 Tuple<bool, string> numberResult = EVBEBEX.Protocols.HelpersMain.NumIsHex(numberStr);
-                // Code holds the NumIsHex result when it succeeds and the trimmed text otherwise,
+                // Number holds the NumIsHex result when it succeeds and the trimmed text otherwise,
                 // with no flag to tell which.
-                SetCode(numberResult.Item1 ? numberResult.Item2 : numberStr);
+                SetNumber(numberResult.Item1 ? numberResult.Item2 : numberStr);
             }
         }
 
@@ -99,7 +99,7 @@ namespace App.Messages {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object StripNulls(object text) {
+        internal static object TrimLeadingZeros(object text) {
             return EVBEBEX.Protocols.HelpersMain.NullDelete((string)text);
         }
     }

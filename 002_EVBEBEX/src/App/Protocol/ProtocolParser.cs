@@ -63,76 +63,68 @@ namespace App.Protocol {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static EVBEBEX.Protocols.ItemMainPacket ParseItemMainPacket(object data, bool convertHex) {
-            EVBEBEX.Protocols.ItemMainPacket packet = default;
             try {
                 // The packet is re-classified here, so callers may pass any packet and get null
                 // when it is not a zone packet.
                 if (GetPacketKind(data) == PacketKind.CommandGetZone) {
-                    // Fixed layout: code at 2..3, event type at 4, zone at 5..12, description at
-                    // 13..16, k at 17..18, u at 19..21; a packet shorter than 22 characters throws
+                    // Fixed layout: receiver at 2..3, line at 4, number at 5..12, code at 13..16,
+                    // section at 17..18, zone at 19..21; a packet shorter than 22 characters throws
                     // and returns null.
-                    string code = (string)SliceString(data, 2, 2);
-                    object etype = SliceString(data, 4, 1);
-                    string zoneValue = (string)RemoveNulls(SliceString(data, 5, 8));
+                    string receiver = (string)SliceString(data, 2, 2);
+                    object line = SliceString(data, 4, 1);
+                    string number = (string)TrimLeadingZeros(SliceString(data, 5, 8));
                     if (convertHex) {
-                        // The zone is replaced only when NumIsHex reports success; otherwise the
+                        // The number is replaced only when NumIsHex reports success; otherwise the
                         // raw trimmed text is kept.
-                        System.Tuple<bool, string> hexResult = EVBEBEX.Protocols.HelpersMain.NumIsHex(zoneValue);
+                        System.Tuple<bool, string> hexResult = EVBEBEX.Protocols.HelpersMain.NumIsHex(number);
                         if (hexResult.Item1) {
-                            zoneValue = hexResult.Item2;
+                            number = hexResult.Item2;
                         }
                     }
-                    string description = (string)SliceString(data, 13, 4);
-                    // Only the first description character goes through the two replacements,
+                    string code = (string)SliceString(data, 13, 4);
+                    // Only the first code character goes through the two replacements,
                     // applied in order, so the second can act on the result of the first; the
                     // remaining three characters are appended unchanged.
-                    description = (string)ConcatStrings(ReplaceText(ReplaceText(SliceString(description, 0, 1), GetLookupString(0x00000012), GetLookupString(0x00000018)), GetLookupString(0x0000001E), GetLookupString(0x00000024)), SliceFrom(description, 0x01));
-                    string kValue = (string)RemoveNulls(SliceString(data, 0x11, 0x02));
-                    string uValue = (string)RemoveNulls(SliceString(data, 0x13, 0x03));
-                    packet = new EVBEBEX.Protocols.ItemMainPacket((string)etype, code, zoneValue, description, kValue, uValue);
-                    return packet;
+                    code = (string)ConcatStrings(ReplaceText(ReplaceText(SliceString(code, 0, 1), GetLookupString(0x00000012), GetLookupString(0x00000018)), GetLookupString(0x0000001E), GetLookupString(0x00000024)), SliceFrom(code, 0x01));
+                    string section = (string)TrimLeadingZeros(SliceString(data, 0x11, 0x02));
+                    string zone = (string)TrimLeadingZeros(SliceString(data, 0x13, 0x03));
+                    return new EVBEBEX.Protocols.ItemMainPacket((string)line, receiver, number, code, section, zone);
                 }
-                packet = null;
-                return packet;
+                return null;
             } catch {
-                packet = null;
-                return packet;
+                return null;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static EVBEBEX.Protocols.ItemAnswerPacket ParseItemAnswerPacket(object data, bool convertHex) {
-            string zoneValue = default;
+            string number = default;
             System.Tuple<bool, string> hexResult = default;
-            EVBEBEX.Protocols.ItemAnswerPacket packet = default;
             try {
-                // Answer layout: zone at 2..9, answer code at 10..11, k at 12..13, user at 14..16,
-                // temporary flag at 17; a packet shorter than 18 characters throws and returns
-                // null.
+                // Answer layout: number at 2..9, answer code at 10..11, section at 12..13, user at
+                // 14..16, temporary flag at 17; a packet shorter than 18 characters throws and
+                // returns null.
                 if (GetPacketKind(data) == PacketKind.CommandAnswer) {
-                    zoneValue = (string)RemoveNulls(SliceString(data, 2, 8));
+                    number = (string)TrimLeadingZeros(SliceString(data, 2, 8));
                     if (convertHex) {
-                        hexResult = EVBEBEX.Protocols.HelpersMain.NumIsHex(zoneValue);
+                        hexResult = EVBEBEX.Protocols.HelpersMain.NumIsHex(number);
                         if (hexResult.Item1) {
-                            zoneValue = hexResult.Item2;
+                            number = hexResult.Item2;
                         }
                     }
                     EVBEBEX.Protocols.AnswerType answerType = GetAnswerType(SliceString(data, 0x0A, 0x02));
-                    // Unlike the zone, k and user are not passed through RemoveNulls, so any
-                    // embedded null characters remain.
-                    string kValue = (string)SliceString(data, 0x0C, 0x02);
+                    // Unlike the number, section and user are not passed through
+                    // TrimLeadingZeros, so their leading zeros remain.
+                    string section = (string)SliceString(data, 0x0C, 0x02);
                     string userValue = (string)SliceString(data, 0x0E, 0x03);
                     // The temporary flag is a one-character comparison against the same lookup
-                    // string used for the first description replacement.
+                    // string used for the first code replacement.
                     bool isTemporary = IsEqual(SliceString(data, 0x11, 0x01), GetLookupString(0x00000012));
-                    packet = new EVBEBEX.Protocols.ItemAnswerPacket(answerType, zoneValue, kValue, userValue, isTemporary);
-                    return packet;
+                    return new EVBEBEX.Protocols.ItemAnswerPacket(answerType, number, section, userValue, isTemporary);
                 }
-                packet = null;
-                return packet;
+                return null;
             } catch {
-                packet = null;
-                return packet;
+                return null;
             }
         }
 
@@ -182,7 +174,7 @@ namespace App.Protocol {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object RemoveNulls(object text) {
+        internal static object TrimLeadingZeros(object text) {
             return EVBEBEX.Protocols.HelpersMain.NullDelete((string)text);
         }
 

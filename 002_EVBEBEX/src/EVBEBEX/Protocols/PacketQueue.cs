@@ -51,7 +51,7 @@ namespace EVBEBEX.Protocols
         /// <summary>
         /// Takes the next waiting packet into flight and gives it, or null when none waits.
         /// </summary>
-        internal ItemMainPacket Peek()
+        internal ItemMainPacket TakeNext()
         {
             lock (waiting)
                 return inFlight = waiting.Count > 0 ? waiting.Dequeue() : null;

@@ -95,7 +95,7 @@ namespace EVBEBEX.Protocols.Almaz711
                                 this.ReceivePacket++;
 
                                 // Обработка параметра.
-                                if (GetPacketQueue().IsRepeat(parameter,
+                                if (GetRepeatFilter().IsRepeat(parameter,
                                     this.FilterTimeout,
                                     this.FilterOnlyMain))
                                 {

@@ -249,7 +249,7 @@ namespace EVBEBEX.Protocols.BaseClasses
             // Reaching here requires a started and connected client, so queued packets are never
             // handed to SendFromQueue while offline.
             if (packetQueue.CanSendNext())
-                SendFromQueue(packetQueue.Peek());
+                SendFromQueue(packetQueue.TakeNext());
         }
 
         /// <summary>
@@ -400,7 +400,7 @@ namespace EVBEBEX.Protocols.BaseClasses
             // null and Count returns 1. Otherwise it waits for a watch timer tick.
             packetQueue.Enqueue(data);
             if (packetQueue.Get() == null && packetQueue.Count() == 1)
-                SendFromQueue(packetQueue.Peek());
+                SendFromQueue(packetQueue.TakeNext());
         }
 
         /// <summary>

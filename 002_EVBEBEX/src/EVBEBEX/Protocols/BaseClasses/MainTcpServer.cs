@@ -55,7 +55,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 
 	private SessionManager sessionsManager;
 
-	private FilterProcessor packetQueue;
+	private FilterProcessor repeatFilter;
 
 	private int tag;
 
@@ -473,16 +473,16 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	[SpecialName]
-	internal FilterProcessor GetPacketQueue()
+	internal FilterProcessor GetRepeatFilter()
 	{
-		return packetQueue;
+		return repeatFilter;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	[SpecialName]
-	internal void SetPacketQueue(FilterProcessor value)
+	internal void SetRepeatFilter(FilterProcessor value)
 	{
-		packetQueue = value;
+		repeatFilter = value;
 	}
 
 	public int Tag
@@ -509,9 +509,9 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 		filterOnlyMain = true;
 		heartbeatInterval = 30;
 		sessionsManager = new SessionManager();
-		packetQueue = new FilterProcessor();
+		repeatFilter = new FilterProcessor();
 		tag = -1;
-		SocketServer = (TcpServer)SocketsFactory.TcpServer();
+		SocketServer = SocketsFactory.TcpServer();
 		WatchTimer = new Timer();
 		heartbeatTimer = new Timer();
 		syncRoot = new object();
@@ -528,9 +528,9 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 		filterOnlyMain = true;
 		heartbeatInterval = 30;
 		sessionsManager = new SessionManager();
-		packetQueue = new FilterProcessor();
+		repeatFilter = new FilterProcessor();
 		tag = -1;
-		SocketServer = (TcpServer)SocketsFactory.TcpServer();
+		SocketServer = SocketsFactory.TcpServer();
 		WatchTimer = new Timer();
 		heartbeatTimer = new Timer();
 		syncRoot = new object();
@@ -549,7 +549,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 		WatchTimer.Elapsed += WatchTimer_Elapsed;
 		// The interval is read once here, so later changes to HeartbeatInterval do not retime the
 		// running timer. The default 30 gives 30 * 1000 = 30000 ms.
-		heartbeatTimer.Interval = (double)HeartbeatInterval * 1000.0;
+		heartbeatTimer.Interval = HeartbeatInterval * 1000.0;
 		heartbeatTimer.Enabled = false;
 		heartbeatTimer.Elapsed += HeartbeatTimer_Elapsed;
 		SocketServer.ListenerStatus += SocketServer_ServerStatus;
@@ -702,10 +702,10 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 		// notifications, that status is raised synchronously on the calling thread.
 		if (type == ServerErrorType.Colletion || type == ServerErrorType.ClientCount)
 		{
-			ServerStatusHandler serverStatusHandler2 = serverStatus;
-			if (serverStatusHandler2 != null)
+			ServerStatusHandler handler = serverStatus;
+			if (handler != null)
 			{
-				serverStatusHandler2(this, EVBEBEX.Protocols.ServerStatus.Error);
+				handler(this, EVBEBEX.Protocols.ServerStatus.Error);
 			}
 		}
 	}
@@ -759,7 +759,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 				WatchTimer.Enabled = false;
 				SocketServer.Stop();
 			}
-			GetPacketQueue().Clear();
+			GetRepeatFilter().Clear();
 			// Only this overload resets the packet counter, and Start(int) does not.
 			ReceivePacket = 0;
 			ServerStart = true;
@@ -784,7 +784,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 				WatchTimer.Enabled = false;
 				SocketServer.Stop();
 			}
-			GetPacketQueue().Clear();
+			GetRepeatFilter().Clear();
 			ServerStart = true;
 			WatchTimer.Enabled = true;
 			heartbeatTimer.Enabled = true;
@@ -803,7 +803,7 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 			WatchTimer.Enabled = false;
 			heartbeatTimer.Enabled = false;
 			SocketServer.Stop();
-			GetPacketQueue().Clear();
+			GetRepeatFilter().Clear();
 			ReceivePacket = 0;
 		}
 	}
@@ -813,13 +813,13 @@ public abstract class MainTcpServer : IProtocol, ISettingTcpServer
 	{
 		// Works on a snapshot, so clients that connect or disconnect during the loop do not
 		// disturb the iteration. Each send is also reported through DataStream.
-		SocketValue[] array = SocketServer.ConnectionList.ToArray();
-		int num = 0;
-		while (num < array.Length)
+		SocketValue[] clients = SocketServer.ConnectionList.ToArray();
+		int i = 0;
+		while (i < clients.Length)
 		{
-			SocketValue socketValue = array[num];
+			SocketValue socketValue = clients[i];
 			Send(socketValue.SocketID, data);
-			num++;
+			i++;
 		}
 	}
 }

@@ -52,7 +52,7 @@ namespace EVBEBEX.Protocols.CerberIP
                 // One message may carry several packets, and each is classified and handled in
                 // order. An exception in any packet ends the loop, so the packets after it in the
                 // same message are not processed.
-                string[] strPackets = (string[])ProtocolParser.SplitFields(e.MessageString);
+                string[] strPackets = ProtocolParser.SplitFields(e.MessageString);
                 for (int i = 0; i < strPackets.Length; i++)
                 {
                     string str = strPackets[i];
@@ -64,7 +64,7 @@ namespace EVBEBEX.Protocols.CerberIP
                     }
                     else if (packetKind == PacketKind.CommandGetZone)
                     {
-                        ItemMainPacket itemMainPacket = (ItemMainPacket)ProtocolParser.ParseItemMainPacket(str, this.NumberIsHEX);
+                        ItemMainPacket itemMainPacket = ProtocolParser.ParseItemMainPacket(str, this.NumberIsHEX);
                         // A main packet that fails to parse is skipped with no acknowledgement and
                         // no count.
                         if (itemMainPacket == null)
@@ -72,7 +72,7 @@ namespace EVBEBEX.Protocols.CerberIP
                         // Fixed offsets: characters 5-12 and 22-23 of the raw packet are echoed
                         // back in the acknowledgement, so a packet shorter than 24 characters
                         // throws here and aborts the rest of the batch.
-                        string PINType = str.Substring(5, 8);
+                        string rawNumber = str.Substring(5, 8);
                         string PINNumber = str.Substring(22, 2);
                         SocketValue client = this.SocketServer.ConnectionList.Find(v => v.SocketID.Equals(e.ClientID));
                         // A failed session registration drops the client's session, yet the
@@ -84,12 +84,12 @@ namespace EVBEBEX.Protocols.CerberIP
                         }
                         // The acknowledgement goes out before filtering, so repeated events are
                         // acknowledged too; only their dispatch differs.
-                        this.SendObject(e.ClientID, (string)ProtocolFormatter.FormatHashed560(PINType, PINNumber));
+                        this.SendObject(e.ClientID, ProtocolFormatter.FormatEventAck(rawNumber, PINNumber));
                         this.ReceivePacket = this.ReceivePacket + 1;
                         // A packet the filter reports as a repeat within FilterTimeout goes to
                         // CallReceiveDataDouble instead of CallReceiveData; the receive counter
                         // above counts both.
-                        if (GetPacketQueue().IsRepeat(itemMainPacket, this.FilterTimeout, this.FilterOnlyMain))
+                        if (GetRepeatFilter().IsRepeat(itemMainPacket, this.FilterTimeout, this.FilterOnlyMain))
                         {
                             this.CallReceiveDataDouble(itemMainPacket);
                         }
@@ -100,7 +100,7 @@ namespace EVBEBEX.Protocols.CerberIP
                     }
                     else if (packetKind == PacketKind.CommandAnswer)
                     {
-                        ItemAnswerPacket answerPacket = (ItemAnswerPacket)ProtocolParser.ParseItemAnswerPacket(str, this.NumberIsHEX);
+                        ItemAnswerPacket answerPacket = ProtocolParser.ParseItemAnswerPacket(str, this.NumberIsHEX);
                         if (answerPacket == null)
                             continue;
                         SocketValue client = this.SocketServer.ConnectionList.Find(v => v.SocketID.Equals(e.ClientID));
@@ -118,14 +118,14 @@ namespace EVBEBEX.Protocols.CerberIP
             {
                 // Errors are reported through CallErrorMessage rather than rethrown, so one bad
                 // message does not stop the server.
-                this.CallErrorMessage(new DataErrorArgs(ex.StackTrace, (string)global::Resources.StringTable.GetString(970) + ex.Message));
+                this.CallErrorMessage(new DataErrorArgs(ex.StackTrace, global::Resources.StringTable.GetString(970) + ex.Message));
             }
         }
         private void SendObject(System.IntPtr ID, string strData)
         {
             // Every outgoing frame passes through this encoder, which adds the protocol
             // terminator; sending raw bytes elsewhere would skip it.
-            this.Send(ID, (byte[])ProtocolFormatter.EncodeWithTerminator(strData));
+            this.Send(ID, ProtocolFormatter.EncodeWithTerminator(strData));
         }
         /// <summary>
         /// Arm command without a user; a fixed resource string stands in for the user field. Sent
@@ -138,8 +138,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -150,7 +149,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed588(Number, global::Resources.StringTable.GetString(18)));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatArm(Number, global::Resources.StringTable.GetString(18)));
             }
         }
         public void CommandToArm(string object_number, int user)
@@ -158,8 +157,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -175,7 +173,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed588(Number, user.ToString()));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatArm(Number, user.ToString()));
             }
         }
         /// <summary>
@@ -186,8 +184,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -203,7 +200,7 @@ namespace EVBEBEX.Protocols.CerberIP
                 ItemSession itemSession = sessions[i];
                 // ToArray takes a snapshot, so sessions added or removed while sending do not
                 // affect this loop.
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed630(Number, section.ToString(), user.ToString()));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatArmSection(Number, section.ToString(), user.ToString()));
             }
         }
         /// <summary>
@@ -214,8 +211,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -225,7 +221,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed674(Number, global::Resources.StringTable.GetString(18)));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatDisarm(Number, global::Resources.StringTable.GetString(18)));
             }
         }
         public void CommandToDisarm(string object_number, int user)
@@ -233,8 +229,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -248,7 +243,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed674(Number, user.ToString()));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatDisarm(Number, user.ToString()));
             }
         }
         public void CommandToDisarm(string object_number, int section, int user)
@@ -256,8 +251,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -271,7 +265,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed716(Number, section.ToString(), user.ToString()));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatDisarmSection(Number, section.ToString(), user.ToString()));
             }
         }
         public void CommandOutOn(string object_number, int out_number)
@@ -279,8 +273,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -296,7 +289,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed760(Number, out_number.ToString()));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatOutputOn(Number, out_number.ToString()));
             }
         }
         public void CommandOutOff(string object_number, int out_number)
@@ -304,8 +297,7 @@ namespace EVBEBEX.Protocols.CerberIP
             string Number = null;
             if (this.NumberIsHEX)
             {
-                string numberHex = (string)HelpersMain.IntToHex(object_number);
-                Number = numberHex;
+                Number = HelpersMain.IntToHex(object_number);
             }
             else
             {
@@ -320,7 +312,7 @@ namespace EVBEBEX.Protocols.CerberIP
             for (int i = 0; i < sessions.Length; i++)
             {
                 ItemSession itemSession = sessions[i];
-                this.SendObject(itemSession.SocketID, (string)ProtocolFormatter.FormatHashed802(Number, out_number.ToString()));
+                this.SendObject(itemSession.SocketID, ProtocolFormatter.FormatOutputOff(Number, out_number.ToString()));
             }
         }
     }

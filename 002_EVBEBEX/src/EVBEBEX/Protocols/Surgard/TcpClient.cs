@@ -38,7 +38,7 @@ namespace EVBEBEX.Protocols.Surgard
                 {
                     reply = e.MessageBytes[0];
                     // Byte 6 is the acknowledgement: the head packet's status is reported, the
-                    // packet is removed, and then the next waiting packet, if any, is sent. Peek
+                    // packet is removed, and then the next waiting packet, if any, is sent. TakeNext
                     // must come after Pop so that the following item is sent rather than the one
                     // just acknowledged.
                     if (reply == 6)
@@ -47,7 +47,7 @@ namespace EVBEBEX.Protocols.Surgard
                         {
                             CallSendStatus(packetQueue.Get());
                             packetQueue.Pop();
-                            if (packetQueue.Peek() is ItemMainPacket next)
+                            if (packetQueue.TakeNext() is ItemMainPacket next)
                                 SendFromQueue(next);
                         }
                     }

@@ -40,7 +40,7 @@ namespace EVBEBEX.Protocols.Surgard
                     if (client != null && !SessionsManager.Register(packet.Number, e.ClientID, client.RemoteIP, 0))
                         SessionsManager.MoveSession(e.ClientID, packet.Number);
                     ReceivePacket++;
-                    if (GetPacketQueue().IsRepeat(packet, FilterTimeout, FilterOnlyMain))
+                    if (GetRepeatFilter().IsRepeat(packet, FilterTimeout, FilterOnlyMain))
                         CallReceiveDataDouble(packet);
                     else
                         CallReceiveData(packet);
