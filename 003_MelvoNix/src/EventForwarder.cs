@@ -130,9 +130,9 @@ namespace MelvoNix
 
         private void SendBufferRequest(object o, ElapsedEventArgs s)
         {
-            // Sending is driven by a 200 ms timer, and only the active link (_activeClient) is used. If that
-            // link is down, the tick returns before GetToSend, so the buffered packet waits
-            // instead of going to the other receiver.
+            // Sending is driven by a 200 ms timer, and only the active link (_activeClient) is
+            // used. If that link is down, the tick returns before GetToSend, so the buffered packet
+            // waits instead of going to the other receiver.
             if (_activeClient == 1 && client1.IsClientConnected == false)
                 return;
 
